@@ -1,4 +1,3 @@
-using DalviVia.Properties;
 using System;
 using System.IO.Ports;
 using System.Management;

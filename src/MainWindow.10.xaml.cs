@@ -6,8 +6,6 @@ using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 using System.Windows.Media.Animation;
 using Xceed.Wpf.Toolkit;
-using Xceed.Wpf.Toolkit.PropertyGrid;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 using System.Management;
 using OxyPlot.Axes;
 using OxyPlot;

@@ -9,8 +9,6 @@ using System.Threading;
 using Xceed;
 using Xceed.Wpf;
 using Xceed.Wpf.Toolkit;
-using Xceed.Wpf.Toolkit.PropertyGrid;
-using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 using OxyPlot;
 using OxyPlot.Wpf;
 using OxyPlot.Axes;
@@ -26,35 +24,7 @@ using Timer_System			= System.Timers.Timer;
 using Console_Speaker		= System.Console;
 using String_Splitter		= System.String;
 using Message_Box			= System.Windows.MessageBox;
-using DSP_Error				= DalviVia.MainWindow.ERROR_CODE;
-using DSP_Command			= DalviVia.MainWindow.CP_COMMAND;
-using DSP_Command_Array		= DalviVia.MainWindow.CP_COMMAND[];
-using CMD_PARAM				= DalviVia.MainWindow.CMD_PARAM;
-using CP_DEVICE_CONFIG		= DalviVia.MainWindow.CP_DEVICE_CONFIG;
-using CP_DEVICE_MODE		= DalviVia.MainWindow.CP_DEVICE_MODE;
-using CP_DEVICE_PRESET		= DalviVia.MainWindow.CP_DEVICE_PRESET;
-using CP_DEVICE_SECURITY	= DalviVia.MainWindow.CP_DEVICE_SECURITY;
-using CP_SECURITY_USER		= DalviVia.MainWindow.CP_SECURITY_USER;
-using CP_INPUT_IN			= DalviVia.MainWindow.CP_INPUT_IN;
-using CP_INPUT_MIX			= DalviVia.MainWindow.CP_INPUT_MIX;
-using CP_MIXER_MIX			= DalviVia.MainWindow.CP_MIXER_MIX;
-using CP_OUTPUT_OUT			= DalviVia.MainWindow.CP_OUTPUT_OUT;
-using CP_ROUTING_ROUTE		= DalviVia.MainWindow.CP_ROUTING_ROUTE;
-using CP_OUTPUT_FILTER		= DalviVia.MainWindow.CP_OUTPUT_FILTER;
-using CP_OUTPUT_COMPRESSOR	= DalviVia.MainWindow.CP_OUTPUT_COMPRESSOR;
-using FactoryGroup			= DalviVia.MainWindow.ConfigManager.FactoryGroup;
 using ActiveRepository		= DalviVia.MainWindow.ActiveRepository;
-using BackupInfo			= DalviVia.MainWindow.BackupInfo;
-using BackupTracking		= DalviVia.MainWindow.BackupTracking;
-using FileForcer			= DalviVia.MainWindow.ForceOpenFile;
-using Tile_Button			= DalviVia.MainWindow.TileButton;
-using Style_Container		= DalviVia.MainWindow.ControlStyle;
-using RENRELIA_State				= DalviVia.MainWindow.HardwareState;
-using Calibration_Manager	= DalviVia.MainWindow.CalibrationManager;
-using USB_DeviceInfo		= DalviVia.MainWindow.USB_DeviceProperties;
-using RENRELIA_Console			= DalviVia.MainWindow.BetaConsole;
-using ZX_Handler			= DalviVia.MainWindow.X8Manager;
-using BindTab				= DalviVia.MainWindow.BindingTab;
 
 namespace DalviVia
 {
@@ -63,9 +33,6 @@ namespace DalviVia
 	/// </summary>
 	public partial class MainWindow : Window 
 	{
-		//THIS IS EVERYTHING FOR THE ACTIVE CONTROL REPOSITORY CLASS
-		public ActiveRepository ActiveRepo = new ActiveRepository ();
-
 		/// <summary>
 		/// Writes the whole repository to the device one "set" command at a time in a fixed order:
 		/// device name, mode, preset names, security, inputs, mixer, then output settings. It stops

@@ -872,7 +872,7 @@ namespace DalviVia
                     case (MIN_NUM_OUT):
                         // Every type value other than Low is shown as High, including values that
                         // are not in the enum.
-                        if (selected_type == (int)(HdmiOutputLevel.Low))
+                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
                         {
                             radioButton_out1_typeLo.IsChecked = true;
                         }
@@ -882,7 +882,7 @@ namespace DalviVia
                         }
                         break;
                     case (MIN_NUM_OUT + 1):
-                        if (selected_type == (int)(HdmiOutputLevel.Low))
+                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
                         {
                             radioButton_out2_typeLo.IsChecked = true;
                         }
@@ -892,7 +892,7 @@ namespace DalviVia
                         }
                         break;
                     case (MIN_NUM_OUT + 2):
-                        if (selected_type == (int)(HdmiOutputLevel.Low))
+                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
                         {
                             radioButton_out3_typeLo.IsChecked = true;
                         }
@@ -902,7 +902,7 @@ namespace DalviVia
                         }
                         break;
                     case (MIN_NUM_OUT + 3):
-                        if (selected_type == (int)(HdmiOutputLevel.Low))
+                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
                         {
                             radioButton_out4_typeLo.IsChecked = true;
                         }
