@@ -615,8 +615,8 @@ namespace DalviVia
                         file.WriteLine("");
 
                         file.WriteLine("device config name " + ActiveRepo.device_config.name);
-                        file.WriteLine("device mode standby " + ActiveRepo.device_mode.standby);
-                        file.WriteLine("device mode autostandby " + ActiveRepo.device_mode.autostandby);
+                        file.WriteLine("device mode standby " + ActiveRepo.device_mode.standby.ToString().ToLower());
+                        file.WriteLine("device mode autostandby " + ActiveRepo.device_mode.autostandby.ToString().ToLower());
                         file.WriteLine("device mode autotime " + ActiveRepo.device_mode.autotime);
                         file.WriteLine("device mode autolevel " + ActiveRepo.device_mode.autolevel);
                         for (int i = 0; i < MAX_NUM_PRESET; i++)

@@ -49,7 +49,7 @@ namespace DalviVia
                         // The first line must match this header exactly. Anything else, including
                         // an empty file where ReadLine returns null, is rejected before any
                         // setting is touched.
-                        if (string.Compare(line, "# This is a configuration file for an GardaTra product") != 0)
+                        if (string.Compare(line, "# This is a configuration file for a Brightline Audio product") != 0)
                         {
                             MessageBox.Show("Invalid configuration file format. Aborting operation.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                             file.Close();
@@ -334,7 +334,7 @@ namespace DalviVia
                                             {
                                                 RepoSet_active_outX_name(0, index1, 0, 0, line.Substring(index));
                                             }
-                                            else if ((index = GetEndIndexOf(line, " type ")) > 0)
+                                            else if (!line.Contains(" filter1 type ") && (index = GetEndIndexOf(line, " type ")) > 0)
                                             {
                                                 RepoSet_active_outX_type(0, index1, 0, 0, line.Substring(index));
                                             }
@@ -514,7 +514,7 @@ namespace DalviVia
                                                     {
                                                         RepoSet_presetX_outX_name(index1, index2, 0, 0, line.Substring(index));
                                                     }
-                                                    else if ((index = GetEndIndexOf(line, " type ")) > 0)
+                                                    else if (!line.Contains(" filter1 type ") && (index = GetEndIndexOf(line, " type ")) > 0)
                                                     {
                                                         RepoSet_presetX_outX_type(index1, index2, 0, 0, line.Substring(index));
                                                     }

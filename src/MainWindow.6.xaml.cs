@@ -259,7 +259,7 @@ namespace DalviVia
                         ActiveRepo.output_out[i].compressor.release = PresetRepo[presetIndex].output_out[i].compressor.release;
                     }
 
-                    UpdateAllOpenWindows();
+                    MainWindowRedraw();
                 }
             } else if ((comboBox_preset_action.SelectedIndex > 16) && (comboBox_preset_action.SelectedIndex < 30)) {
                 if (!OfflineModeFlag) {
@@ -509,7 +509,7 @@ namespace DalviVia
                 ActiveRepo.device_version.dsp  = "1.0.0";
                 ActiveRepo.device_version.json = "1.4.0";
                 ActiveRepo.device_version.serial = "NSNU0000DJA00000";
-                ActiveRepo.device_version.mcu = "STM32F070RB";
+                ActiveRepo.device_version.mcu = "F070RB";
 
                 ActiveRepo.device_config.name = "HS4250P";
                 ActiveRepo.device_config.numinput = 5;

@@ -725,9 +725,7 @@ namespace DalviVia
 			for (int index = 1; index <= ActiveRepo.device_config.numoutput; index++)
 			{
 				cmd.operation = "get";
-				// Filter and compressor settings are not kept per preset, so they are read from
-				// the active section even while a preset is being loaded.
-				cmd.section = "active"; //Because Our outputs are NOT in preset1-12
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				// Only filter1 is read, which matches the single filter the save writes.
 				cmd.param = "filter1";
@@ -740,7 +738,7 @@ namespace DalviVia
 				}
 
 				cmd.operation = "get";
-				cmd.section = "active"; ;
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				cmd.param = "filter1";
 				cmd.sub = "type";
@@ -752,7 +750,7 @@ namespace DalviVia
 				}
 
 				cmd.operation = "get";
-				cmd.section = "active"; ;
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				cmd.param = "filter1";
 				cmd.sub = "freq";
@@ -764,7 +762,7 @@ namespace DalviVia
 				}
 
 				cmd.operation = "get";
-				cmd.section = "active"; ;
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				cmd.param = "filter1";
 				cmd.sub = "gain";
@@ -776,7 +774,7 @@ namespace DalviVia
 				}
 
 				cmd.operation = "get";
-				cmd.section = "active"; ;
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				cmd.param = "filter1";
 				cmd.sub = "q";
@@ -789,7 +787,7 @@ namespace DalviVia
 
 				//GET FILTER FAMILY
 				cmd.operation = "get";
-				cmd.section = "active"; ;
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				cmd.param = "filter1";
 				cmd.sub = "family";
@@ -802,7 +800,7 @@ namespace DalviVia
 
 				//GET FILTER SLOPE
 				cmd.operation = "get";
-				cmd.section = "active"; ;
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + index.ToString();
 				cmd.param = "filter1";
 				cmd.sub = "slope";
@@ -819,7 +817,7 @@ namespace DalviVia
 			{
 				//GET COMPRESSOR ENABLE
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "enable";
@@ -832,7 +830,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR Threshold
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "threshold";
@@ -845,7 +843,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR Makeup
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "makeup";
@@ -858,7 +856,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR ratio
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "ratio";
@@ -871,7 +869,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR knee
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "knee";
@@ -884,7 +882,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR attack
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "attack";
@@ -897,7 +895,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR hold
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "hold";
@@ -910,7 +908,7 @@ namespace DalviVia
 
 				//GET COMPRESSOR Release
 				cmd.operation = "get";
-				cmd.section = "active"; 
+				cmd.section = "preset" + (presetIndex + 1).ToString();
 				cmd.group = "out" + i.ToString();
 				cmd.param = "compressor";
 				cmd.sub = "release";
