@@ -100,4 +100,19 @@ namespace DalviVia
         public Mixer_enable_source MixerSource { get; set; }
         public Output_Type OutputType { get; set; } 
     }
+
+    // Binds a radio button's IsChecked to an enum property: checked when the property equals the
+    // ConverterParameter; checking the button writes the parameter back, unchecking writes nothing
+    public class EnumToBooleanConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return value != null && value.Equals(parameter);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return (value is bool && (bool)value) ? parameter : System.Windows.Data.Binding.DoNothing;
+        }
+    }
 }
