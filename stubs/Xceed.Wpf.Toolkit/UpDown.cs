@@ -19,6 +19,7 @@ namespace Xceed.Wpf.Toolkit
     public abstract class UpDownBase<T> : TextBox where T : struct, IComparable<T>, IFormattable
     {
         private T? value;
+        private string shownText = "";
 
         public T? Minimum { get; set; }
         public T? Maximum { get; set; }
@@ -35,7 +36,7 @@ namespace Xceed.Wpf.Toolkit
             {
                 T? old = this.value;
                 this.value = Clamp(value);
-                Text = this.value.HasValue ? this.value.Value.ToString(FormatString, CultureInfo.CurrentCulture) : "";
+                Text = shownText = this.value.HasValue ? this.value.Value.ToString(FormatString, CultureInfo.CurrentCulture) : "";
                 if (!Nullable.Equals(old, this.value))
                     ValueChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<object>(old, this.value));
             }
@@ -49,8 +50,10 @@ namespace Xceed.Wpf.Toolkit
             return v;
         }
 
+        // Only text the user has changed is read back, so a rounded display never alters the value.
         private void CommitText()
         {
+            if (Text == shownText) return;
             try { Value = Text.Trim() == "" ? (T?)null : (T)Convert.ChangeType(Text.Trim(), typeof(T), CultureInfo.CurrentCulture); }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException) { Value = value; }
         }
