@@ -334,7 +334,11 @@ namespace DalviVia
                                             {
                                                 RepoSet_active_outX_name(0, index1, 0, 0, line.Substring(index));
                                             }
-                                            else if (!line.Contains(" filter1 type ") && (index = GetEndIndexOf(line, " type ")) > 0)
+                                            else if ((index = GetEndIndexOf(line, " filter1 type ")) > 0)
+                                            {
+                                                RepoSet_active_outX_filterX_type(0, index1, 0, 0, line.Substring(index));
+                                            }
+                                            else if ((index = GetEndIndexOf(line, " type ")) > 0)
                                             {
                                                 RepoSet_active_outX_type(0, index1, 0, 0, line.Substring(index));
                                             }
@@ -357,10 +361,6 @@ namespace DalviVia
                                             else if ((index = GetEndIndexOf(line, " filter1 enable ")) > 0)
                                             {
                                                 RepoSet_active_outX_filterX_enable(0, index1, 0, 0, line.Substring(index));
-                                            }
-                                            else if ((index = GetEndIndexOf(line, " filter1 type ")) > 0)
-                                            {
-                                                RepoSet_active_outX_filterX_type(0, index1, 0, 0, line.Substring(index));
                                             }
                                             else if ((index = GetEndIndexOf(line, " filter1 freq ")) > 0)
                                             {
@@ -514,7 +514,11 @@ namespace DalviVia
                                                     {
                                                         RepoSet_presetX_outX_name(index1, index2, 0, 0, line.Substring(index));
                                                     }
-                                                    else if (!line.Contains(" filter1 type ") && (index = GetEndIndexOf(line, " type ")) > 0)
+                                                    else if ((index = GetEndIndexOf(line, " filter1 type ")) > 0)
+                                                    {
+                                                        RepoSet_presetX_outX_filterX_type(index1, index2, 0, 0, line.Substring(index));
+                                                    }
+                                                    else if ((index = GetEndIndexOf(line, " type ")) > 0)
                                                     {
                                                         RepoSet_presetX_outX_type(index1, index2, 0, 0, line.Substring(index));
                                                     }
@@ -537,10 +541,6 @@ namespace DalviVia
                                                     else if ((index = GetEndIndexOf(line, " filter1 enable ")) > 0)
                                                     {
                                                         RepoSet_presetX_outX_filterX_enable(index1, index2, 0, 0, line.Substring(index));
-                                                    }
-                                                    else if ((index = GetEndIndexOf(line, " filter1 type ")) > 0)
-                                                    {
-                                                        RepoSet_presetX_outX_filterX_type(index1, index2, 0, 0, line.Substring(index));
                                                     }
                                                     else if ((index = GetEndIndexOf(line, " filter1 freq ")) > 0)
                                                     {
