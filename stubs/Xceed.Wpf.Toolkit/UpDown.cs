@@ -36,10 +36,15 @@ namespace Xceed.Wpf.Toolkit
             {
                 T? old = this.value;
                 this.value = Clamp(value);
-                Text = shownText = this.value.HasValue ? this.value.Value.ToString(FormatString, CultureInfo.CurrentCulture) : "";
-                if (!Nullable.Equals(old, this.value))
-                    ValueChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<object>(old, this.value));
+                if (Nullable.Equals(old, this.value)) return;
+                ShowValue();
+                ValueChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<object>(old, this.value));
             }
+        }
+
+        private void ShowValue()
+        {
+            Text = shownText = value.HasValue ? value.Value.ToString(FormatString, CultureInfo.CurrentCulture) : "";
         }
 
         private T? Clamp(T? v)
@@ -50,12 +55,14 @@ namespace Xceed.Wpf.Toolkit
             return v;
         }
 
-        // Only text the user has changed is read back, so a rounded display never alters the value.
+        // Only text the user has changed is read back, so a rounded display never alters the value;
+        // the box then shows the stored value. Setting the value it holds leaves typed text alone.
         private void CommitText()
         {
             if (Text == shownText) return;
             try { Value = Text.Trim() == "" ? (T?)null : (T)Convert.ChangeType(Text.Trim(), typeof(T), CultureInfo.CurrentCulture); }
-            catch (Exception ex) when (ex is FormatException || ex is OverflowException) { Value = value; }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException) { }
+            ShowValue();
         }
 
         private void Spin(int direction)
