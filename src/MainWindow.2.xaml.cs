@@ -547,7 +547,8 @@ namespace DalviVia
                     ProgressStart("Reading Preset configuration from device");
                     for (int i = 0; i < MAX_NUM_PRESET; i++)
                     {
-                        if (GetPresetRepo(i) == false)
+                        // Outputs' filter and compressor settings are read only here and by their editors
+                        if (((i < ActiveRepo.device_config.numoutput) && ((GetActiveFilterRepo(i) == false) || (GetActiveCompressorRepo(i) == false))) || (GetPresetRepo(i) == false))
                         {
                             ProgressStop();
                             if (LastOperationError.Contains("error:Operation_Denied"))
