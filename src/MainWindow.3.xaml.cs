@@ -852,7 +852,7 @@ namespace DalviVia
                                     retry = 5;
 
                                     // Up to 5 connection tests. When a test succeeds, retry is
-                                    // still above 0 after the loop. When all fail it ends at -1.
+                                    // 0 or above after the loop. When all fail it ends at -1.
                                     while (retry-- > 0)
                                     {
                                         if (TestDeviceConnection() == true)
@@ -861,7 +861,7 @@ namespace DalviVia
                                         }
                                     }
 
-                                    if (retry > 0)
+                                    if (retry >= 0)
                                     {
 
                                         ProgressStart("Resetting Device");
@@ -952,7 +952,7 @@ namespace DalviVia
                                         // If no attempt broke out, progress ends at 101. A connect
                                         // error left from the last attempt also shows this
                                         // message.
-                                        if ((String.IsNullOrEmpty(err) == false) || (progress >= 100))
+                                        if ((String.IsNullOrEmpty(err) == false) || (progress > 100))
                                         {
                                             MessageBox.Show("Firmware update incomplete.\nUnable to reset device.\n\n• Power device off\n• Wait 2 seconds\n• Power device on\n• Wait for device to start up", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                                         }

@@ -1181,7 +1181,7 @@ namespace DalviVia
             if (okayFlag)
             {
                 // Clear out all the other sources in this output mix
-                for (int n = 0; n < ActiveRepo.device_config.numinput; n++)
+                for (int n = 0; n < MAX_NUM_INPUT; n++)
                 {
                     ActiveRepo.mixer_mix[outputIndex, n].source = false;
                 }
