@@ -152,7 +152,7 @@ namespace DalviVia
 
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left) DragMove();
         }
 
         private void Button_Exit_Click(object sender, RoutedEventArgs e)

@@ -69,18 +69,17 @@ namespace DalviVia
             passwordbox_Password2.Password = Password;
             textbox_Password1.Text = Password;
             textbox_Password2.Text = Password;
-            // Hours beyond 23 are lost here because TimeSpan.Hours excludes whole days; 90000 s
-            // (25 h) shows as 1 h 0 min 0 s.
+            // Whole days are counted into the hours: 90000 s (25 h) shows as 25 h 0 min 0 s.
             upDown_secs.Value = t.Seconds;
             upDown_mins.Value = t.Minutes;
-            upDown_hours.Value = t.Hours;
+            upDown_hours.Value = (int)t.TotalHours;
             button_enable.IsChecked = UserEnabledFlag;
         }
 
         // Allow window to be moved
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left) this.DragMove();
         }
 
         // Close window when 'exit' button is pressed
@@ -92,13 +91,15 @@ namespace DalviVia
         // If user disables login, reset username/password to defaults
         private void Button_Enable_Click(object sender, RoutedEventArgs e)
         {
-            // Only the masked boxes are reset; if the password is being shown, the visible text
-            // boxes keep their old text and the OK check reads those.
+            // Both the masked and the visible boxes are reset, so the OK check reads the defaults
+            // whether or not the password is being shown.
             if((sender as ToggleButton).IsChecked == false)
             {
                 textbox_Username.Text = "admin";
                 passwordbox_Password1.Password = "admin";
                 passwordbox_Password2.Password = "admin";
+                textbox_Password1.Text = "admin";
+                textbox_Password2.Text = "admin";
             }
         }
 

@@ -20,7 +20,7 @@ namespace DalviVia
         #region "Borderless Window Helpers"
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left) DragMove();
         }
 
         private void Button_Exit_Click(object sender, RoutedEventArgs e)

@@ -64,7 +64,7 @@ namespace DalviVia
         // Allow window to be moved
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left) this.DragMove();
         }
 
         // Close window when 'exit' button is pressed

@@ -503,7 +503,7 @@ namespace DalviVia
                 ProgressStop();
 
                 // Failed to reset the device
-                if (!string.IsNullOrEmpty(reply) || retry >= 100)
+                if (!string.IsNullOrEmpty(reply) || retry > 100)
                 {
                     MessageBox.Show("Reset security settings failed", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 }

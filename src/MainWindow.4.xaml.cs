@@ -97,9 +97,9 @@ namespace DalviVia
         private void TopBanner_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         //------------------------------------------------------------------------------------------
         {
-            // DragMove is valid only while the left mouse button is down, so this handler must
-            // stay bound to a mouse-down event.
-            DragMove();
+            // DragMove is valid only while the left mouse button is down, so other buttons are
+            // ignored.
+            if (e.ChangedButton == System.Windows.Input.MouseButton.Left) DragMove();
         }
 
         private void Button_Exit_Click(object sender, RoutedEventArgs e)
@@ -692,9 +692,10 @@ namespace DalviVia
             // The slider handler is detached while the slider is set from here, so this change
             // does not bounce back into Slider_vol_in1_ValueChanged and set this box again. It
             // must be re-attached afterwards, or slider drags would stop being handled.
+            // Value is a nullable double; a cleared box changes nothing and is refilled from the
+            // repository by the next update.
+            if (UpDown_vol_in1.Value == null) return;
             this.slider_vol_in1.ValueChanged -= Slider_vol_in1_ValueChanged;
-            // Value is a nullable double. Reading .Value requires the box to hold a number at this
-            // point.
             this.slider_vol_in1.Value = (double)UpDown_vol_in1.Value.Value;
             this.slider_vol_in1.ValueChanged += Slider_vol_in1_ValueChanged;
 

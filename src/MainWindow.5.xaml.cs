@@ -22,6 +22,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_in2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_in2.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_in2.ValueChanged -= Slider_vol_in2_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             // The slider handler is detached around this assignment. Otherwise it would round the
@@ -40,6 +41,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_in3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_in3.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_in3.ValueChanged -= Slider_vol_in3_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_in3.Value = (double)UpDown_vol_in3.Value;
@@ -54,6 +56,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_in4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_in4.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_in4.ValueChanged -= Slider_vol_in4_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_in4.Value = (double)UpDown_vol_in4.Value;
@@ -67,6 +70,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_in5_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_in5.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_in5.ValueChanged -= Slider_vol_in5_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_in5.Value = (double)UpDown_vol_in5.Value;
@@ -80,6 +84,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_out1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_out1.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_out1.ValueChanged -= Slider_vol_out1_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_out1.Value = (double)UpDown_vol_out1.Value;
@@ -94,6 +99,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_out2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_out2.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_out2.ValueChanged -= Slider_vol_out2_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_out2.Value = (double)UpDown_vol_out2.Value;
@@ -107,6 +113,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_out3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_out3.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_out3.ValueChanged -= Slider_vol_out3_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_out3.Value = (double)UpDown_vol_out3.Value;
@@ -120,6 +127,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_vol_out4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (UpDown_vol_out4.Value == null) return;  // a cleared box changes nothing
             //Update slider
             slider_vol_out4.ValueChanged -= Slider_vol_out4_ValueChanged; //Solve looping issue caused by updown => slider => updown ->...
             slider_vol_out4.Value = (double)UpDown_vol_out4.Value;

@@ -157,7 +157,7 @@ namespace DalviVia
 
         private void TopBanner_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            DragMove();
+            if (e.ChangedButton == System.Windows.Input.MouseButton.Left) DragMove();
         }
 
         private void Button_Exit_Click(object sender, RoutedEventArgs e)
@@ -294,12 +294,14 @@ namespace DalviVia
 
         private void UpDown_freq_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_freq.Value == null) return;  // a cleared box changes nothing
             ((MainWindow)Application.Current.MainWindow).RepoSave_active_outX_filterX_freq(outputIndex, 0, (int)upDown_freq.Value);
             plotView_Graph.Model = CreatePlotModel();
         }
 
         private void UpDown_gain_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_gain.Value == null) return;
             ((MainWindow)Application.Current.MainWindow).RepoSave_active_outX_filterX_gain(outputIndex, 0, (float)upDown_gain.Value);
             plotView_Graph.Model = CreatePlotModel();
         }

@@ -15,7 +15,7 @@ namespace DalviVia
 
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left) DragMove();
         }
 
         /// <summary>

@@ -28,9 +28,9 @@ namespace DalviVia
         // Dragging the window
         private void TopBanner_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            // DragMove must be called while the left mouse button is down, which holds inside a
-            // MouseDown handler.
-            this.DragMove();
+            // DragMove must be called while the left mouse button is down, so other buttons are
+            // ignored.
+            if (e.ChangedButton == System.Windows.Input.MouseButton.Left) this.DragMove();
         }
 
         // Window default handlers

@@ -54,7 +54,7 @@ namespace DalviVia
 
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left) DragMove();
         }
 
         private void Button_Exit_Click(object sender, RoutedEventArgs e)
@@ -89,20 +89,24 @@ namespace DalviVia
 
         private void UpDown_min_Changed(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
-            // Both fields are recombined on every change: 2 min 5 sec saves 125.
+            // Both fields are recombined on every change: 2 min 5 sec saves 125. While either field
+            // is cleared nothing is saved.
+            if (upDown_min.Value == null || upDown_sec.Value == null) return;
             int totalSec = (int)upDown_min.Value * 60 + (int)upDown_sec.Value;
             ((MainWindow)App.Current.MainWindow).RepoSave_device_mode_autotime(totalSec);
         }
 
         private void UpDown_sec_Changed(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
+            if (upDown_min.Value == null || upDown_sec.Value == null) return;
             int totalSec = (int)upDown_min.Value * 60 + (int)upDown_sec.Value;
             ((MainWindow)App.Current.MainWindow).RepoSave_device_mode_autotime(totalSec);
         }
 
         private void UpDown_dB_Changed(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
-            // The decimal value is truncated to a whole dB before saving.
+            // The decimal value is truncated to a whole dB before saving; a cleared field saves nothing.
+            if (upDown_dB.Value == null) return;
             int newVal = (int)upDown_dB.Value;
             
             ((MainWindow)App.Current.MainWindow).RepoSave_device_mode_autolevel(newVal);

@@ -118,7 +118,7 @@ namespace DalviVia
 
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left) this.DragMove();
         }
 
         private void Button_Exit_Click(object sender, RoutedEventArgs e)
@@ -159,12 +159,13 @@ namespace DalviVia
         }
 
         /// <summary>
-        /// Value.Value throws if the control is cleared to null. Each of these handlers saves first
-        /// and then redraws, because CreatePlotModel reads back from the repository rather than
+        /// A control cleared to null changes nothing. Each of these handlers saves first and then
+        /// redraws, because CreatePlotModel reads back from the repository rather than
         /// from the controls.
         /// </summary>
         private void UpDown_threshold_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_threshold.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_threshold(outputIndex, 
                     (float)upDown_threshold.Value.Value);
@@ -174,6 +175,7 @@ namespace DalviVia
 
         private void UpDown_ratio_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_ratio.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_ratio(outputIndex,
                     (float)upDown_ratio.Value.Value);
@@ -183,6 +185,7 @@ namespace DalviVia
 
         private void UpDown_knee_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_knee.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_knee(outputIndex,
                     (int)upDown_knee.Value.Value);
@@ -196,6 +199,7 @@ namespace DalviVia
         /// </summary>
         private void UpDown_attack_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_attack.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_attack(outputIndex,
                     (int)upDown_attack.Value.Value);
@@ -203,6 +207,7 @@ namespace DalviVia
 
         private void UpDown_hold_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_hold.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_hold(outputIndex,
                     (int)upDown_hold.Value.Value);
@@ -210,6 +215,7 @@ namespace DalviVia
 
         private void UpDown_release_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_release.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_release(outputIndex,
                     (int)upDown_release.Value.Value);
@@ -217,6 +223,7 @@ namespace DalviVia
 
         private void UpDown_makeup_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_makeup.Value == null) return;
             ((MainWindow)Application.Current.MainWindow)
                 .RepoSave_active_outX_compressor_makeup(outputIndex,
                     (float)upDown_makeup.Value.Value);
@@ -243,7 +250,8 @@ namespace DalviVia
         /// <summary>
         /// Applies the current selection when the drop-down closes, unless SelectionChanged already
         /// handled it while the list was open. The flag is reset afterwards, so the next close acts
-        /// normally.
+        /// normally. A selection equal to the current mode is not applied again, so the ratio, knee
+        /// and attack keep their values.
         /// </summary>
         private void ComboBox_mode_action_DropDownClosed(object sender, EventArgs e)
         {
@@ -315,10 +323,11 @@ namespace DalviVia
             //Select Compressor mode
             if (comboBox_Mode.SelectedIndex == 0)
             {
-                SelectCompressorMode();
+                if (mode != ModeEnum.Mode_Compressor)
+                    SelectCompressorMode();
             }
             //Select Limiter mode
-            else
+            else if (mode != ModeEnum.Mode_Limiter)
             {
                 SelectLimiterMode();
             }
