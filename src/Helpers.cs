@@ -54,7 +54,7 @@ namespace DalviVia
             while (UpdaterRunThreadFlag)
             {
                 // A subscriber exception, or a null event when nobody has subscribed, is swallowed
-                // here and the outer loop starts a new cycle.
+                // here and the outer loop starts a new cycle after the same pause as a status update.
                 try
                 {
                     int loops = 10;
@@ -69,7 +69,7 @@ namespace DalviVia
                 }
                 catch
                 {
-                    // Do nothing
+                    System.Threading.Thread.Sleep(100);
                 }
             }
             // Reached only after Stop clears the flag. The thread ends itself here through a

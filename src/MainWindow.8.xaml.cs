@@ -127,10 +127,9 @@ namespace DalviVia
                             // output 4 gets 0.
                             OutputIndex++;
                         }
+                        // Returns true for a list of four, even when some entries were skipped.
+                        return (true);
                     }
-                    // Returns true whenever the value is non-empty, even when the count is wrong
-                    // or some entries were skipped.
-                    return (true);
                 }
             }
             catch { }
@@ -273,7 +272,8 @@ namespace DalviVia
                         foreach (Match thefield in matches)
                         {
                             var field = thefield.ToString();
-                            if (int.TryParse(field, out RequestedRestoreValue) == true)
+                            // A fractional reading such as "-3.5" counts by its whole dB, -3.
+                            if (int.TryParse(field.Split('.')[0], out RequestedRestoreValue) == true)
                             {
                                 // Meter readings are clamped between MIN_SIGNAL_LEVEL_DB and 12.
                                 if (RequestedRestoreValue < MIN_SIGNAL_LEVEL_DB)
@@ -480,8 +480,10 @@ namespace DalviVia
                                 // Frequencies are stored unclamped, whatever integer the text
                                 // holds.
                                 ActiveRepo.output_out[OutputIndex].filter[paramX].freq = RequestedRestoreValue;
-                                OutputIndex++;
                             }
+                            // An entry that does not parse leaves that output unchanged, and the
+                            // next entry still goes to the next output.
+                            OutputIndex++;
                         }
                         return (true);
                     }
@@ -1465,7 +1467,7 @@ namespace DalviVia
                         foreach (Match thefield in matches)
                         {
                             var field = thefield.ToString();
-                            if (int.TryParse(field, out RequestedRestoreValue) == true)
+                            if (int.TryParse(field.Split('.')[0], out RequestedRestoreValue) == true)
                             {
                                 // Compressor input meters share the MIN_SIGNAL_LEVEL_DB to 12
                                 // clamp.
@@ -1513,7 +1515,7 @@ namespace DalviVia
                         foreach (Match thefield in matches)
                         {
                             var field = thefield.ToString();
-                            if (int.TryParse(field, out RequestedRestoreValue) == true)
+                            if (int.TryParse(field.Split('.')[0], out RequestedRestoreValue) == true)
                             {
                                 if (RequestedRestoreValue < MIN_SIGNAL_LEVEL_DB)
                                 {

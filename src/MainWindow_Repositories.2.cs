@@ -236,16 +236,15 @@ namespace DalviVia
         {
             bool okayFlag = true;
 
+            // The clamped value is both sent and stored, online and offline, for example 70000
+            // becomes 59999.
+            if (numSeconds > 59999)
+            {
+                numSeconds = 59999;
+            }
+
             if (!OfflineModeFlag)
             {
-                // The clamp sits inside the online branch only. Offline, a value above 59999 is
-                // stored unclamped. Online, the clamped value is both sent and stored, for example
-                // 70000 becomes 59999.
-                if (numSeconds > 59999)
-                {
-                    numSeconds = 59999;
-                }
-
                 CommandHandler cmd = new CommandHandler
                 {
                     operation = "set",
@@ -908,11 +907,9 @@ namespace DalviVia
 
                             count++;
                         }
-                    }
 
-                    // Returns true for any non-empty value, even when the count is not 5 and
-                    // nothing was stored.
-                    return true;
+                        return true;
+                    }
                 }
             }
             catch { }
@@ -1032,10 +1029,9 @@ namespace DalviVia
                         {
                             int num;
 
-                            // int.TryParse rejects decimal matches such as "-3.5". Those are
-                            // skipped without advancing count, so later levels shift into earlier
-                            // input slots.
-                            if (int.TryParse(m.Value, out num))
+                            // A decimal match such as "-3.5" counts by its whole dB, -3, so each
+                            // level stays in its own input slot.
+                            if (int.TryParse(m.Value.Split('.')[0], out num))
                             {
                                 if (num < MIN_SIGNAL_LEVEL_DB)
                                 {
@@ -1080,7 +1076,7 @@ namespace DalviVia
                         {
                             int num;
 
-                            if (int.TryParse(m.Value, out num))
+                            if (int.TryParse(m.Value.Split('.')[0], out num))
                             {
                                 if (num < MIN_SIGNAL_LEVEL_DB)
                                 {

@@ -1141,7 +1141,7 @@ namespace DalviVia
                                     groupX = Int32.Parse(m.Value) - 1;
 
                                     //Secondary tertiary group value.
-                                    string groupYString = cmdHandler.group.Substring(m.Index + 1);
+                                    string groupYString = cmdHandler.group.Substring(m.Index + m.Length);
                                     m = re.Match(groupYString);
                                     if (m.Success) {
                                         groupY = Int32.Parse(m.Value) - 1;
