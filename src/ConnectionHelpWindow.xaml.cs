@@ -4,7 +4,7 @@ using System.Windows.Input;
 namespace DalviVia
 {
     /// <summary>
-    /// Interaction logic for ConnectHelpWindow.xaml
+    /// Interaction logic for ConnectionHelpWindow.xaml
     /// </summary>
     public partial class ConnectionHelpWindow : System.Windows.Window
     {
