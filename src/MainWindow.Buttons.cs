@@ -169,11 +169,11 @@ namespace DalviVia
             }
             else
             {
-                MessageBoxResult result3 = MessageBox.Show("Your current offline configuration will be\noverwritten when connecting to a unit.\nSaved configurations can be loaded when Online.\n\nDo you want to save your current offline configuration?",
+                MessageBoxResult result = MessageBox.Show("Your current offline configuration will be\noverwritten when connecting to a unit.\nSaved configurations can be loaded when Online.\n\nDo you want to save your current offline configuration?",
                                    "Warning",
                                    MessageBoxButton.YesNo,
                                    MessageBoxImage.Warning);
-                if (result3 == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.Yes)
                 {
                     // RaiseEvent runs the save handler synchronously, so the save dialog has
                     // finished before the main window is hidden.
@@ -536,11 +536,11 @@ namespace DalviVia
                 In1NameChangeWindow.ShowInTaskbar = false;
                 In1NameChangeWindow.Owner = Application.Current.MainWindow;
                 In1NameChangeWindow.TitleText = "Input1 name change";
-                In1NameChangeWindow.NameText = RepoGet_active_inX_name(0);
+                In1NameChangeWindow.NameText = RepoGet_active_inX_name(INPUT_IN1);
                 // All four input windows share UpdateButton_inX_name. The index passed to
                 // UpdateFormValues is what tells the inputs apart.
                 In1NameChangeWindow.performNameUpdate = UpdateButton_inX_name;
-                In1NameChangeWindow.UpdateFormValues(0);
+                In1NameChangeWindow.UpdateFormValues(INPUT_IN1);
                 In1NameChangeWindow.Show();
             }
             else In1NameChangeWindow.Activate();
@@ -555,9 +555,9 @@ namespace DalviVia
                 In2NameChangeWindow.ShowInTaskbar = false;
                 In2NameChangeWindow.Owner = Application.Current.MainWindow;
                 In2NameChangeWindow.TitleText = "Input2 name change";
-                In2NameChangeWindow.NameText = RepoGet_active_inX_name(1);
+                In2NameChangeWindow.NameText = RepoGet_active_inX_name(INPUT_IN2);
                 In2NameChangeWindow.performNameUpdate = UpdateButton_inX_name;
-                In2NameChangeWindow.UpdateFormValues(1);
+                In2NameChangeWindow.UpdateFormValues(INPUT_IN2);
                 In2NameChangeWindow.Show();
             }
             else In2NameChangeWindow.Activate();
@@ -572,9 +572,9 @@ namespace DalviVia
                 In3NameChangeWindow.ShowInTaskbar = false;
                 In3NameChangeWindow.Owner = Application.Current.MainWindow;
                 In3NameChangeWindow.TitleText = "Input3 name change";
-                In3NameChangeWindow.NameText = RepoGet_active_inX_name(2);
+                In3NameChangeWindow.NameText = RepoGet_active_inX_name(INPUT_IN3);
                 In3NameChangeWindow.performNameUpdate = UpdateButton_inX_name;
-                In3NameChangeWindow.UpdateFormValues(2);
+                In3NameChangeWindow.UpdateFormValues(INPUT_IN3);
                 In3NameChangeWindow.Show();
             }
             else In3NameChangeWindow.Activate();
@@ -589,9 +589,9 @@ namespace DalviVia
                 In4NameChangeWindow.ShowInTaskbar = false;
                 In4NameChangeWindow.Owner = Application.Current.MainWindow;
                 In4NameChangeWindow.TitleText = "Input4 name change";
-                In4NameChangeWindow.NameText = RepoGet_active_inX_name(3);
+                In4NameChangeWindow.NameText = RepoGet_active_inX_name(INPUT_IN4);
                 In4NameChangeWindow.performNameUpdate = UpdateButton_inX_name;
-                In4NameChangeWindow.UpdateFormValues(3);
+                In4NameChangeWindow.UpdateFormValues(INPUT_IN4);
                 In4NameChangeWindow.Show();
             }
             else In4NameChangeWindow.Activate();
@@ -696,12 +696,12 @@ namespace DalviVia
             // repository by the next update.
             if (UpDown_vol_in1.Value == null) return;
             this.slider_vol_in1.ValueChanged -= Slider_vol_in1_ValueChanged;
-            this.slider_vol_in1.Value = (double)UpDown_vol_in1.Value.Value;
+            this.slider_vol_in1.Value = UpDown_vol_in1.Value.Value;
             this.slider_vol_in1.ValueChanged += Slider_vol_in1_ValueChanged;
 
             // The volume is stored as a float for channel index 0. If the save returns false, the
             // controls keep the new value and only an error box is shown.
-            if (!RepoSave_active_inX_vol(0, (float)UpDown_vol_in1.Value)) MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+            if (!RepoSave_active_inX_vol(INPUT_IN1, (float)UpDown_vol_in1.Value)) MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
         }
 
     }

@@ -33,7 +33,7 @@ namespace DalviVia
 
             // This is the one device write for a change made in the number box. The box value is
             // sent as typed; only the slider path rounds it to 0.5.
-            if (!RepoSave_active_inX_vol(1, (float)UpDown_vol_in2.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN2, (float)UpDown_vol_in2.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace DalviVia
             slider_vol_in3.ValueChanged += Slider_vol_in3_ValueChanged;
 
             // A failed save only shows a message. Both controls keep the new value.
-            if (!RepoSave_active_inX_vol(2, (float)UpDown_vol_in3.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN3, (float)UpDown_vol_in3.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace DalviVia
             slider_vol_in4.Value = (double)UpDown_vol_in4.Value;
             slider_vol_in4.ValueChanged += Slider_vol_in4_ValueChanged;
 
-            if (!RepoSave_active_inX_vol(3, (float)UpDown_vol_in4.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN4, (float)UpDown_vol_in4.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace DalviVia
             slider_vol_in5.Value = (double)UpDown_vol_in5.Value;
             slider_vol_in5.ValueChanged += Slider_vol_in5_ValueChanged;
 
-            if (!RepoSave_active_inX_vol(4, (float)UpDown_vol_in5.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN5, (float)UpDown_vol_in5.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace DalviVia
             // The value is read back from the slider after rounding. For example, 3.26 becomes
             // 6.52, rounds to 7 and gives 3.5. A negative value such as -1.25 becomes -2.5, rounds
             // away from zero to -3 and gives -1.5.
-            if (!RepoSave_active_inX_vol(0, (float)slider_vol_in1.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN1, (float)slider_vol_in1.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
         /// <summary>
         /// Same steps as input 1, for input 2 at index 1.
@@ -192,7 +192,7 @@ namespace DalviVia
             UpDown_vol_in2.ValueChanged += UpDown_vol_in2_ValueChanged;
 
             // The rounded slider value is what the device receives.
-            if (!RepoSave_active_inX_vol(1, (float)slider_vol_in2.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN2, (float)slider_vol_in2.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
         /// <summary>
         /// Same steps for input 3 at index 2.
@@ -218,7 +218,7 @@ namespace DalviVia
             UpDown_vol_in3.ValueChanged += UpDown_vol_in3_ValueChanged;
 
             // The rounded slider value is what the device receives.
-            if (!RepoSave_active_inX_vol(2, (float)slider_vol_in3.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN3, (float)slider_vol_in3.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
         /// <summary>
         /// Same steps for input 4 at index 3.
@@ -244,7 +244,7 @@ namespace DalviVia
             UpDown_vol_in4.ValueChanged += UpDown_vol_in4_ValueChanged;
 
             // The rounded slider value is what the device receives.
-            if (!RepoSave_active_inX_vol(3, (float)slider_vol_in4.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN4, (float)slider_vol_in4.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
         /// <summary>
         /// Same steps for input 5 at index 4.
@@ -270,7 +270,7 @@ namespace DalviVia
             UpDown_vol_in5.ValueChanged += UpDown_vol_in5_ValueChanged;
 
             // The rounded slider value is what the device receives.
-            if (!RepoSave_active_inX_vol(4, (float)slider_vol_in5.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
+            if (!RepoSave_active_inX_vol(INPUT_IN5, (float)slider_vol_in5.Value)) { MessageBox.Show("Failed to update volume.", "Error", MessageBoxButton.OK, MessageBoxImage.Error); }
         }
         /// <summary>
         /// Output sliders follow the same rounding and detach order, starting with output 1 at

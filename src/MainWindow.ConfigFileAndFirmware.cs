@@ -27,7 +27,7 @@ namespace DalviVia
         {
             // Holds the message for MainWindow_ConfigUpdateFailHandler. It is set only on the
             // failure paths after the file has been parsed.
-            String SN_err = "";
+            String errorMessage = "";
             String line;
             int index=0;
             int index1, index2, index3;
@@ -36,7 +36,7 @@ namespace DalviVia
             Match m;
             // True means no device error so far. Only a failed save or read-back sets it to false,
             // and only false reaches the fail handler at the end.
-            Boolean deviceError = true;
+            Boolean deviceOk = true;
 
             if (System.IO.File.Exists(filename))
                 {
@@ -258,7 +258,7 @@ namespace DalviVia
                                     if (m.Success)
                                     { 
                                         index1 = Int32.Parse(m.Value);
-                                        if(index1 > 0 && index1 <= 5)
+                                        if(index1 > 0 && index1 <= MAX_NUM_INPUT)
                                         {
                                             index1--;
                                             // The tests run in order and the first key found wins.
@@ -276,7 +276,7 @@ namespace DalviVia
                                             {
                                                 RepoSet_active_inX_vol(0, index1, 0, 0, line.Substring(index));
                                             }
-                                            else if (index1 == 4)
+                                            else if (index1 == INPUT_IN5)
                                             {
                                                 if ((index = GetEndIndexOf(line, " freq ")) > 0)
                                                 {
@@ -293,7 +293,7 @@ namespace DalviVia
                                     if (m.Success)
                                     { 
                                         index1 = Int32.Parse(m.Value);
-                                        if(index1 > 0 && index1 <= 4)
+                                        if(index1 > 0 && index1 <= MAX_NUM_OUTPUT)
                                         {
                                             // A second search on the text after "active mixoutNin"
                                             // finds the input number. For "active mixout2in3
@@ -306,7 +306,7 @@ namespace DalviVia
                                                 // Inputs 1..5 only. Both indices are converted to
                                                 // zero-based together, so a rejected input leaves
                                                 // the output number unchanged.
-                                                if (index2 > 0 && index2 <= 5)
+                                                if (index2 > 0 && index2 <= MAX_NUM_INPUT)
                                                 {
                                                     index1--;
                                                     index2--;
@@ -327,7 +327,7 @@ namespace DalviVia
                                     if (m.Success)
                                     { 
                                         index1 = Int32.Parse(m.Value);
-                                        if(index1 > 0 && index1 <= 4)
+                                        if(index1 > 0 && index1 <= MAX_NUM_OUTPUT)
                                         {
                                             index1 = index1 - 1;
                                             if ((index = GetEndIndexOf(line, " name ")) > 0)
@@ -440,7 +440,7 @@ namespace DalviVia
                                             if (m.Success)
                                             {
                                                 index2 = Int32.Parse(m.Value);
-                                                if (index2 > 0 && index2 <= 5)
+                                                if (index2 > 0 && index2 <= MAX_NUM_INPUT)
                                                 {
                                                     // Both indices become zero-based together, after
                                                     // both range checks pass.
@@ -458,7 +458,7 @@ namespace DalviVia
                                                     {
                                                         RepoSet_presetX_inX_vol(index1, index2, 0, 0, line.Substring(index));
                                                     }
-                                                    else if (index2 == 4)
+                                                    else if (index2 == INPUT_IN5)
                                                     {
                                                         if ((index = GetEndIndexOf(line, " freq ")) > 0)
                                                         {
@@ -478,13 +478,13 @@ namespace DalviVia
                                             if (m.Success)
                                             {
                                                 index2 = Int32.Parse(m.Value);
-                                                if (index2 > 0 && index2 <= 4)
+                                                if (index2 > 0 && index2 <= MAX_NUM_OUTPUT)
                                                 {
                                                     m = re.Match(line.Substring(GetEndIndexOf(line, "preset" + index1.ToString() + " mixout" + index2.ToString() + "in")));
                                                     if (m.Success)
                                                     {
                                                         index3 = Int32.Parse(m.Value);
-                                                        if (index3 > 0 && index3 <= 5)
+                                                        if (index3 > 0 && index3 <= MAX_NUM_INPUT)
                                                         {
                                                             index1--;
                                                             index2--;
@@ -506,7 +506,7 @@ namespace DalviVia
                                             if (m.Success)
                                             {
                                                 index2 = Int32.Parse(m.Value);
-                                                if (index2 > 0 && index2 <= 4)
+                                                if (index2 > 0 && index2 <= MAX_NUM_OUTPUT)
                                                 {
                                                     index1 = index1 - 1;
                                                     index2 = index2 - 1;
@@ -632,7 +632,7 @@ namespace DalviVia
                         // The order matters. Live settings are saved first, then the unit's state
                         // is read back, and only then are presets written. A failure at any step
                         // stops the later steps.
-                        deviceError = true;
+                        deviceOk = true;
                         if (SaveActiveRepo() != false)
                         {
                             if (GetDeviceRepo() != false)
@@ -648,14 +648,14 @@ namespace DalviVia
                                         // unit to factory settings.
                                         if (LastOperationError.Contains("error:Operation_Denied"))
                                         {
-                                            SN_err = "Security access denied";
+                                            errorMessage = "Security access denied";
                                         }
                                         else
                                         {
-                                            SN_err = "FATAL ERROR encountered saving new preset config data to device.\nPlease perform firmware update to reset device to factory settings.";
+                                            errorMessage = "FATAL ERROR encountered saving new preset config data to device.\nPlease perform firmware update to reset device to factory settings.";
                                         }
 
-                                        deviceError = false;
+                                        deviceOk = false;
                                         break;
                                     }
                                     else
@@ -672,26 +672,26 @@ namespace DalviVia
                             {
                                 if (LastOperationError.Contains("error:Operation_Denied"))
                                 {
-                                    SN_err = "Security access denied";
+                                    errorMessage = "Security access denied";
                                 }
                                 else
                                 {
-                                    SN_err = "FATAL ERROR encountered reading new config data from device.\nPlease perform firmware update to reset device to factory settings.";
+                                    errorMessage = "FATAL ERROR encountered reading new config data from device.\nPlease perform firmware update to reset device to factory settings.";
                                 }
-                                deviceError = false;
+                                deviceOk = false;
                             }
                         }
                         else
                         {
                             if (LastOperationError.Contains("error:Operation_Denied"))
                             {
-                                SN_err = "Security access denied";
+                                errorMessage = "Security access denied";
                             }
                             else
                             {
-                                SN_err = "FATAL ERROR encountered saving new config data to device.\nPlease perform firmware update to reset device to factory settings.";
+                                errorMessage = "FATAL ERROR encountered saving new config data to device.\nPlease perform firmware update to reset device to factory settings.";
                             }
-                            deviceError = false;
+                            deviceOk = false;
                         }
                         // Runs on every online path, success or failure, to close the bar opened
                         // before parsing.
@@ -700,9 +700,9 @@ namespace DalviVia
                 }
 
             // Reached only when the file existed. A missing file returns with no message.
-            if (deviceError == false)
+            if (deviceOk == false)
             {
-                MainWindow_ConfigUpdateFailHandler(SN_err);
+                MainWindow_ConfigUpdateFailHandler(errorMessage);
             }
 
         }
@@ -830,7 +830,7 @@ namespace DalviVia
                                 foreach (byte[] slice in Slice.Slices<byte>(fileBuf, 4096))
                                 {
                                     Xmodem.AddToOutboundPacket(slice);
-                                    progress = (int)(((Xmodem.TotalUserDataBytesSent)) * 100 / fileBuf.Length);
+                                    progress = (int)(Xmodem.TotalUserDataBytesSent * 100 / fileBuf.Length);
                                     ProgressUpdate(progress);
                                 }
 

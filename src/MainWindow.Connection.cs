@@ -367,7 +367,7 @@ namespace DalviVia
 
         public bool LoginToDevice()
         {
-            bool? result = false;
+            bool result = false;
 
             // Skip if this device does not support security
             if (DeviceSupportsSecurity() == false)
@@ -418,7 +418,7 @@ namespace DalviVia
                 }
             }
 
-            return (bool)result;
+            return result;
         }
 
         public bool ReLoginToDevice()
@@ -449,7 +449,7 @@ namespace DalviVia
         public void FactoryDefaultSecurity()
         {
             int retry = 0;
-            string reply = "";
+            string errorMsg = "";
 
             if (CMD_ComPort != null && CMD_ComPort.IsOpen)
             {
@@ -473,8 +473,8 @@ namespace DalviVia
                         try
                         {
                             // Check if the serial port opens
-                            reply = MainWindow_ConnectToDevice(CMD_ComPort.PortName);
-                            if (string.IsNullOrEmpty(reply))
+                            errorMsg = MainWindow_ConnectToDevice(CMD_ComPort.PortName);
+                            if (string.IsNullOrEmpty(errorMsg))
                             {
                                 // Check if the application is responding
                                 if (TestDeviceApplicationConnection() == false)
@@ -489,7 +489,7 @@ namespace DalviVia
                             }
                             else
                             {
-                                System.Console.WriteLine("err " + reply);
+                                System.Console.WriteLine("err " + errorMsg);
                             }
                         }
                         catch { }
@@ -503,7 +503,7 @@ namespace DalviVia
                 ProgressStop();
 
                 // Failed to reset the device
-                if (!string.IsNullOrEmpty(reply) || retry > 100)
+                if (!string.IsNullOrEmpty(errorMsg) || retry > 100)
                 {
                     MessageBox.Show("Reset security settings failed", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
@@ -640,23 +640,23 @@ namespace DalviVia
                         file.WriteLine("#---------------------");
                         file.WriteLine("");
 
-                        for (int inIndex = 0; inIndex < 5; inIndex++)
+                        for (int inIndex = 0; inIndex < MAX_NUM_INPUT; inIndex++)
                         {
                             file.WriteLine("active in" + (inIndex + 1) + " mode " + ActiveRepo.input_in[inIndex].mode);
                             file.WriteLine("active in" + (inIndex + 1) + " name " + ActiveRepo.input_in[inIndex].name);
                             file.WriteLine("active in" + (inIndex + 1) + " vol " + ActiveRepo.input_in[inIndex].vol);
                         }
-                        file.WriteLine("active in" + (5) + " freq " + ActiveRepo.input_in[4].freq);
+                        file.WriteLine("active in" + 5 + " freq " + ActiveRepo.input_in[INPUT_IN5].freq);
 
-                        for (int outIndex = 0; outIndex < 4; outIndex++)
+                        for (int outIndex = 0; outIndex < MAX_NUM_OUTPUT; outIndex++)
                         {
-                            for (int inIndex = 0; inIndex < 5; inIndex++)
+                            for (int inIndex = 0; inIndex < MAX_NUM_INPUT; inIndex++)
                             {
                                 file.WriteLine("active mixout" + (outIndex + 1) + "in" + (inIndex + 1) + " source " + ActiveRepo.mixer_mix[outIndex, inIndex].source.ToString().ToLower());
                             }
                         }
 
-                        for (int outIndex = 0; outIndex < 4; outIndex++)
+                        for (int outIndex = 0; outIndex < MAX_NUM_OUTPUT; outIndex++)
                         {
                             file.WriteLine("active out" + (outIndex + 1) + " name " + ActiveRepo.output_out[outIndex].name);
                             if (DeviceSupportsOutputType())
@@ -691,23 +691,23 @@ namespace DalviVia
                             file.WriteLine("# PRESET " + (presetIndex + 1) + " CONFIGURATION");
                             file.WriteLine("#-----------------------");
 
-                            for (int inIndex = 0; inIndex < 5; inIndex++)
+                            for (int inIndex = 0; inIndex < MAX_NUM_INPUT; inIndex++)
                             {
                                 file.WriteLine("preset" + (presetIndex + 1) + " in" + (inIndex + 1) + " mode " + PresetRepo[presetIndex].input_in[inIndex].mode);
                                 file.WriteLine("preset" + (presetIndex + 1) + " in" + (inIndex + 1) + " name " + PresetRepo[presetIndex].input_in[inIndex].name);
                                 file.WriteLine("preset" + (presetIndex + 1) + " in" + (inIndex + 1) + " vol " + PresetRepo[presetIndex].input_in[inIndex].vol);
                             }
-                            file.WriteLine("preset" + (presetIndex + 1) + " in" + (5) + " freq " + PresetRepo[presetIndex].input_in[4].freq);
+                            file.WriteLine("preset" + (presetIndex + 1) + " in" + 5 + " freq " + PresetRepo[presetIndex].input_in[INPUT_IN5].freq);
 
-                            for (int outIndex = 0; outIndex < 4; outIndex++)
+                            for (int outIndex = 0; outIndex < MAX_NUM_OUTPUT; outIndex++)
                             {
-                                for (int inIndex = 0; inIndex < 5; inIndex++)
+                                for (int inIndex = 0; inIndex < MAX_NUM_INPUT; inIndex++)
                                 {
                                     file.WriteLine("preset" + (presetIndex + 1) + " mixout" + (outIndex + 1) + "in" + (inIndex + 1) + " source " + PresetRepo[presetIndex].mixer_mix[outIndex, inIndex].source.ToString().ToLower());
                                 }
                             }
 
-                            for (int outIndex = 0; outIndex < 4; outIndex++)
+                            for (int outIndex = 0; outIndex < MAX_NUM_OUTPUT; outIndex++)
                             {
                                 file.WriteLine("preset" + (presetIndex + 1) + " out" + (outIndex + 1) + " name " + PresetRepo[presetIndex].output_out[outIndex].name);
                                 if (DeviceSupportsOutputType())

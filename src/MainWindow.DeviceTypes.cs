@@ -21,7 +21,7 @@ namespace DalviVia
     /// </summary>
     public partial class MainWindow : Window
     {
-        #region PortVariables
+        #region Device Structures
 
         /// <summary>
         /// Being a struct, assigning this copies it, but the string array inside stays shared, so

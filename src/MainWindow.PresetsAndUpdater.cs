@@ -216,23 +216,23 @@ namespace DalviVia
                     int i,j;
 
                     //==== INPUTS ======
-                    for (i=0; i<5; i++) {
+                    for (i=0; i<MAX_NUM_INPUT; i++) {
                         ActiveRepo.input_in[i].name = PresetRepo[presetIndex].input_in[i].name;
                         ActiveRepo.input_in[i].mode = PresetRepo[presetIndex].input_in[i].mode;
                         ActiveRepo.input_in[i].vol = PresetRepo[presetIndex].input_in[i].vol;
                     }
                     // Only input 5 carries a tone frequency, so freq is copied for index 4 alone.
-                    ActiveRepo.input_in[4].freq = PresetRepo[presetIndex].input_in[4].freq;
+                    ActiveRepo.input_in[INPUT_IN5].freq = PresetRepo[presetIndex].input_in[INPUT_IN5].freq;
 
                     //=== MIXER ========
-                    for (i=0; i<4; i++) {
-                        for (j=0; j<5; j++) {
+                    for (i=0; i<MAX_NUM_OUTPUT; i++) {
+                        for (j=0; j<MAX_NUM_INPUT; j++) {
                             ActiveRepo.mixer_mix[i,j].source = PresetRepo[presetIndex].mixer_mix[i,j].source;
                         }
                     }
 
                     //==== OUTPUTS =====
-                    for (i=0; i<4; i++) {
+                    for (i=0; i<MAX_NUM_OUTPUT; i++) {
                         ActiveRepo.output_out[i].name = PresetRepo[presetIndex].output_out[i].name;
                         //type is read only
                         //monitor is read only
@@ -271,22 +271,22 @@ namespace DalviVia
                     int i,j;
 
                     //==== INPUTS =====
-                    for (i=0; i<5; i++) {
+                    for (i=0; i<MAX_NUM_INPUT; i++) {
                         PresetRepo[presetIndex].input_in[i].name = ActiveRepo.input_in[i].name;
                         PresetRepo[presetIndex].input_in[i].mode = ActiveRepo.input_in[i].mode;
                         PresetRepo[presetIndex].input_in[i].vol = ActiveRepo.input_in[i].vol;
                     }
-                    PresetRepo[presetIndex].input_in[4].freq = ActiveRepo.input_in[4].freq;
+                    PresetRepo[presetIndex].input_in[INPUT_IN5].freq = ActiveRepo.input_in[INPUT_IN5].freq;
 
                     //=== MIXER =======
-                    for (i=0; i<4; i++) {
-                        for (j=0; j<5; j++) {
+                    for (i=0; i<MAX_NUM_OUTPUT; i++) {
+                        for (j=0; j<MAX_NUM_INPUT; j++) {
                             PresetRepo[presetIndex].mixer_mix[i,j].source = ActiveRepo.mixer_mix[i,j].source;
                         }
                     }
 
                     //==== OUTPUTS =====
-                    for (i=0; i<4; i++) {
+                    for (i=0; i<MAX_NUM_OUTPUT; i++) {
                         PresetRepo[presetIndex].output_out[i].name = ActiveRepo.output_out[i].name;
                         //type is read only
                         //monitor is read only
@@ -403,25 +403,25 @@ namespace DalviVia
             bool success_flag = false;
 
             if (index == 0) {
-                success_flag = RepoSave_active_inX_mode(4, 'n');
+                success_flag = RepoSave_active_inX_mode(INPUT_IN5, 'n');
             }
             else if (index == 1) {
-                success_flag =  RepoSave_active_inX_mode(4, 't');
+                success_flag =  RepoSave_active_inX_mode(INPUT_IN5, 't');
                 // The &= keeps a failure from the mode write even when the frequency write
                 // succeeds. The frequency write still runs after the mode write fails.
-                success_flag &= RepoSave_active_inX_freq(4, 500);
+                success_flag &= RepoSave_active_inX_freq(INPUT_IN5, 500);
             }
             else if (index == 2) {
-                success_flag =  RepoSave_active_inX_mode(4, 't');
-                success_flag &= RepoSave_active_inX_freq(4, 1000);
+                success_flag =  RepoSave_active_inX_mode(INPUT_IN5, 't');
+                success_flag &= RepoSave_active_inX_freq(INPUT_IN5, 1000);
             }
             else if (index == 3) {
-                success_flag =  RepoSave_active_inX_mode(4, 't');
-                success_flag &= RepoSave_active_inX_freq(4, 5000);
+                success_flag =  RepoSave_active_inX_mode(INPUT_IN5, 't');
+                success_flag &= RepoSave_active_inX_freq(INPUT_IN5, 5000);
             }
             else if (index == 4) {
-                success_flag =  RepoSave_active_inX_mode(4, 't');
-                success_flag &= RepoSave_active_inX_freq(4, 10000);
+                success_flag =  RepoSave_active_inX_mode(INPUT_IN5, 't');
+                success_flag &= RepoSave_active_inX_freq(INPUT_IN5, 10000);
             }
 
             // An index outside 0-4, such as -1 when the box is cleared, leaves success_flag false
@@ -501,7 +501,7 @@ namespace DalviVia
         public void DefaultRepo(char action)
         {
             if (action == 'a') {
-                for (int i=0; i<4; i++) {
+                for (int i=0; i<MAX_NUM_PCBREV; i++) {
                     ActiveRepo.device_version.pcbrev[i] = "0";
                 }
                 ActiveRepo.device_version.app  = "1.4.0";
@@ -532,24 +532,24 @@ namespace DalviVia
                 int i;
 
                 //==== INPUTS ======
-                for (i=0; i<5; i++) {
+                for (i=0; i<MAX_NUM_INPUT; i++) {
                     // The ref local writes into the array element in place. If Input_In is a
                     // struct, a copy would leave the array unchanged.
-                    ref Input_In x = ref ActiveRepo.input_in[i];
-                    x.name = "Input" + (i+1);
+                    ref Input_In input = ref ActiveRepo.input_in[i];
+                    input.name = "Input" + (i+1);
                     ActiveRepo.input_in[i].mode = 'l';
                     ActiveRepo.input_in[i].vol  = 0.0f;
                 }
                 // Input 5 is the tone source, so it starts off, at 1 kHz and at -96 volume,
                 // instead of the line defaults set in the loop.
-                ActiveRepo.input_in[4].mode = 'n';  // NONE
-                ActiveRepo.input_in[4].freq = 1000;
-                ActiveRepo.input_in[4].vol = -96.0f;
+                ActiveRepo.input_in[INPUT_IN5].mode = 'n';  // NONE
+                ActiveRepo.input_in[INPUT_IN5].freq = 1000;
+                ActiveRepo.input_in[INPUT_IN5].vol = MIN_VOLUME_LEVEL_DB;
 
                 //=== MIXER ========
                 int j;
-                for (i=0; i<4; i++) {
-                    for (j=0; j<5; j++) {
+                for (i=0; i<MAX_NUM_OUTPUT; i++) {
+                    for (j=0; j<MAX_NUM_INPUT; j++) {
                         ActiveRepo.mixer_mix[i,j].source = false;
                     }
                     // The default mixer routes input i to output i only. For example, output 3
@@ -558,9 +558,9 @@ namespace DalviVia
                 }
 
                 //==== OUTPUTS =====
-                for (i=0; i<4; i++) {
-                    ref Output_Out bu = ref ActiveRepo.output_out[i];
-                    bu.name = "Output" + (i+1);
+                for (i=0; i<MAX_NUM_OUTPUT; i++) {
+                    ref Output_Out output = ref ActiveRepo.output_out[i];
+                    output.name = "Output" + (i+1);
                     ActiveRepo.output_out[i].type = 'F';
                     ActiveRepo.output_out[i].invert = false;
                     ActiveRepo.output_out[i].mute = false;
@@ -600,28 +600,28 @@ namespace DalviVia
                     int i, j;
 
                     //==== INPUTS ======
-                    for (i=0; i<5; i++) {
-                        ref Input_In x = ref PresetRepo[k].input_in[i];
-                        x.name = "Input" + (i+1);
+                    for (i=0; i<MAX_NUM_INPUT; i++) {
+                        ref Input_In input = ref PresetRepo[k].input_in[i];
+                        input.name = "Input" + (i+1);
                         PresetRepo[k].input_in[i].mode = 'l';
                         PresetRepo[k].input_in[i].vol  = 0.0f;
                     }
-                    PresetRepo[k].input_in[4].mode = 'n';   // NONE
-                    PresetRepo[k].input_in[4].freq = 1000;
-                    PresetRepo[k].input_in[4].vol = -96.0f;
+                    PresetRepo[k].input_in[INPUT_IN5].mode = 'n';   // NONE
+                    PresetRepo[k].input_in[INPUT_IN5].freq = 1000;
+                    PresetRepo[k].input_in[INPUT_IN5].vol = MIN_VOLUME_LEVEL_DB;
 
                     //=== MIXER ========
-                    for (i=0; i<4; i++) {
-                        for (j=0; j<5; j++) {
+                    for (i=0; i<MAX_NUM_OUTPUT; i++) {
+                        for (j=0; j<MAX_NUM_INPUT; j++) {
                             PresetRepo[k].mixer_mix[i,j].source = false;
                         }
                         PresetRepo[k].mixer_mix[i,i].source = true;
                     }
 
                     //==== OUTPUTS =====
-                    for (i=0; i<4; i++) {
-                        ref Output_Out bu = ref PresetRepo[k].output_out[i];
-                        bu.name = "Output" + (i+1);
+                    for (i=0; i<MAX_NUM_OUTPUT; i++) {
+                        ref Output_Out output = ref PresetRepo[k].output_out[i];
+                        output.name = "Output" + (i+1);
                         PresetRepo[k].output_out[i].type = 'F';
                         PresetRepo[k].output_out[i].invert = false;
                         PresetRepo[k].output_out[i].mute = false;

@@ -284,7 +284,7 @@ namespace DalviVia
             cmd.group = "in1";
             cmd.param = "vol";
             cmd.valueHandler = RepoSet_active_inX_vol;
-            for (Int32 x = 1; x <= 5; x++)
+            for (Int32 x = 1; x <= MAX_NUM_INPUT; x++)
             {
                 // Inputs below numinput are read, and input 5 is always read whatever the count.
                 // With numinput of 3 this reads in1, in2 and in5. With numinput of 6 it still
@@ -323,14 +323,13 @@ namespace DalviVia
             cmd.group = "mixout1in1";
             cmd.param = "source";
             cmd.valueHandler = RepoSet_active_mixoutXinY_source;
-            // The cast to Int32 covers a numoutput that is not already Int32. A count of zero
-            // skips the whole block without an error.
-            for (Int32 y = 1; y <= (Int32)ActiveRepo.device_config.numoutput; y++)
+            // A count of zero skips the whole block without an error.
+            for (Int32 y = 1; y <= ActiveRepo.device_config.numoutput; y++)
             {
                 // The source is read for each pair of output and input, using the same input
                 // filter as the volume loop. With 4 outputs and numinput of 3 this sends 4 × 3 =
                 // 12 queries: in1, in2 and in5 for each output.
-                for (Int32 x = 1; x <= 5; x++)
+                for (Int32 x = 1; x <= MAX_NUM_INPUT; x++)
                 {
                     if(x < ActiveRepo.device_config.numinput || x == 5)
                     {
@@ -347,7 +346,7 @@ namespace DalviVia
             cmd.group = "out1";
             cmd.param = "name";
             cmd.valueHandler = RepoSet_active_outX_name;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -364,7 +363,7 @@ namespace DalviVia
                 cmd.group = "out1";
                 cmd.param = "type";
                 cmd.valueHandler = RepoSet_active_outX_type;
-                for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+                for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
                 {
                     cmd.group = "out" + x.ToString();
                     if (ProcessCommand_get(cmd) == false)
@@ -378,7 +377,7 @@ namespace DalviVia
             cmd.group = "out1";
             cmd.param = "invert";
             cmd.valueHandler = RepoSet_active_outX_invert;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -391,7 +390,7 @@ namespace DalviVia
             cmd.group = "out1";
             cmd.param = "mute";
             cmd.valueHandler = RepoSet_active_outX_mute;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -404,7 +403,7 @@ namespace DalviVia
             cmd.group = "out1";
             cmd.param = "extmute";
             cmd.valueHandler = RepoSet_active_outX_extmute;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -417,7 +416,7 @@ namespace DalviVia
             cmd.group = "out1";
             cmd.param = "vol";
             cmd.valueHandler = RepoSet_active_outX_vol;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -432,7 +431,7 @@ namespace DalviVia
             cmd.param = "filter1";
             cmd.sub = "enable";
             cmd.valueHandler = RepoSet_active_outX_filterX_enable;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -447,7 +446,7 @@ namespace DalviVia
             cmd.param = "compressor";
             cmd.sub = "enable";
             cmd.valueHandler = RepoSet_active_outX_compressor_enable;
-            for (Int32 x = 1; x <= (Int32)ActiveRepo.device_config.numoutput; x++)
+            for (Int32 x = 1; x <= ActiveRepo.device_config.numoutput; x++)
             {
                 cmd.group = "out" + x.ToString();
                 if (ProcessCommand_get(cmd) == false)
@@ -512,7 +511,7 @@ namespace DalviVia
             cmd.group = "mixout1in";
             cmd.param = "source";
             cmd.valueHandler = RepoSet_active_mixoutXin_source;
-            for (Int32 y = 1; y <= (Int32)ActiveRepo.device_config.numoutput; y++)
+            for (Int32 y = 1; y <= ActiveRepo.device_config.numoutput; y++)
             {
                 cmd.group = "mixout" + y.ToString() + "in";
                 if (ProcessCommand_get(cmd) == false)

@@ -20,10 +20,6 @@ using System.Windows.Interop;
 using System.Security.Cryptography;
 using System.Timers;
 
-using Timer_System			= System.Timers.Timer;
-using Console_Speaker		= System.Console;
-using String_Splitter		= System.String;
-using Message_Box			= System.Windows.MessageBox;
 using ActiveRepository		= DalviVia.MainWindow.ActiveRepository;
 
 namespace DalviVia
@@ -99,7 +95,7 @@ namespace DalviVia
 			}
 
 			//SAVE DEVICE SECURITY
-			if ((DeviceSupportsSecurity() == true))
+			if (DeviceSupportsSecurity() == true)
 			{
 				cmd.operation = "set";
 				cmd.section = "device";
@@ -167,7 +163,7 @@ namespace DalviVia
 			cmd.group = "in1";
 			cmd.param = "vol";
 			//SEND INPUT GAIN (noting WaNo8 has additional input 5 gain)
-			for (int i = 1; i <= (5); i++)
+			for (int i = 1; i <= MAX_NUM_INPUT; i++)
 			{
 				// Input 5 is always sent whatever numinput is, while inputs 1 to 4 are sent only
 				// while below numinput. With numinput 5 this sends in1 to in5; with numinput 3 it
@@ -184,13 +180,13 @@ namespace DalviVia
 			cmd.param = "mode";
 			// The mode and freq settings are sent only for input 5, so input_in must hold at least
 			// five entries on every device.
-			cmd.value = ActiveRepo.input_in[4].mode.ToString().ToLower();
-			if ((!(ProcessCommand_set(cmd)))) { return false; }
+			cmd.value = ActiveRepo.input_in[INPUT_IN5].mode.ToString().ToLower();
+			if (!(ProcessCommand_set(cmd))) { return false; }
 
 			cmd.group = "in" + (5).ToString();
 			cmd.param = "freq";
-			cmd.value = ActiveRepo.input_in[4].freq.ToString();
-			if ((!(ProcessCommand_set(cmd)))) { return false; }
+			cmd.value = ActiveRepo.input_in[INPUT_IN5].freq.ToString();
+			if (!(ProcessCommand_set(cmd))) { return false; }
 			
 			
 			//SEND MIXER SETTINGS
@@ -205,7 +201,7 @@ namespace DalviVia
 			{
 				// The inner loop stops at 5, so mixer_mix must have at least five columns for each
 				// output.
-				for (int inIndex = 1; inIndex <= (5); inIndex++) //Max RENRELIA Supports is 5 Inputs + Mix
+				for (int inIndex = 1; inIndex <= MAX_NUM_INPUT; inIndex++) //Max RENRELIA Supports is 5 Inputs + Mix
 				{
 					if (inIndex < ActiveRepo.device_config.numinput || inIndex == 5)
 					{
@@ -219,7 +215,7 @@ namespace DalviVia
 							// The group is built from both indexes, so output 1 input 1 gives
 							// "mixout1in1" and output 3 input 2 gives "mixout3in2".
 							cmd.group = "mixout" + outIndex.ToString() + "in" + inIndex.ToString();
-							if ((!(ProcessCommand_set(cmd)))) 
+							if (!(ProcessCommand_set(cmd))) 
 							{ 
 								return false; 
 							}
@@ -564,7 +560,7 @@ namespace DalviVia
 
 			for (int i = 1; i < ActiveRepo.device_config.numinput; i++)
 			{
-				cmd.group = "in" + (i).ToString();
+				cmd.group = "in" + i.ToString();
 				if (!(ProcessCommand_get(cmd))) { return false; }
 			}
 
@@ -578,7 +574,7 @@ namespace DalviVia
 
 			// This uses the same input rule as the save: inputs below numinput plus input 5
 			// always.
-			for (int i = 1; i <= (5); i++)
+			for (int i = 1; i <= MAX_NUM_INPUT; i++)
 			{
 				if (i < ActiveRepo.device_config.numinput || i == 5)
 				{
@@ -621,7 +617,7 @@ namespace DalviVia
 			{
 				// Every allowed mixer point is read here, whether its route is on or off, so the
 				// handler receives both states.
-				for (int inIndex = 1; inIndex <= (5); inIndex++) //5 inputs + Mixer
+				for (int inIndex = 1; inIndex <= MAX_NUM_INPUT; inIndex++) //5 inputs + Mixer
 				{
 					if (inIndex < ActiveRepo.device_config.numinput || inIndex == 5)
 					{
@@ -716,7 +712,7 @@ namespace DalviVia
 
 			for (int i = 1; i <= ActiveRepo.device_config.numoutput; i++)
 			{
-				cmd.group = "out" + (i).ToString();
+				cmd.group = "out" + i.ToString();
 				if (!(ProcessCommand_get(cmd))) { return false; }
 			}
 

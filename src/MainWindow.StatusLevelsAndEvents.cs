@@ -13,19 +13,19 @@ namespace DalviVia {
     public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         private void UpdateStatusLevels() {
             if (OfflineModeFlag) {
-                progressBar_leveli_in1.Value = -70;
-                progressBar_leveli_in2.Value = -70;
-                progressBar_leveli_in3.Value = -70;
-                progressBar_leveli_in4.Value = -70;
-                progressBar_levelo_in1.Value = -70;
-                progressBar_levelo_in2.Value = -70;
-                progressBar_levelo_in3.Value = -70;
-                progressBar_levelo_in4.Value = -70;
-                progressBar_levelo_in5.Value = -70;
-                progressBar_levelo_out1.Value = -70;
-                progressBar_levelo_out2.Value = -70;
-                progressBar_levelo_out3.Value = -70;
-                progressBar_levelo_out4.Value = -70;
+                progressBar_leveli_in1.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_leveli_in2.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_leveli_in3.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_leveli_in4.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in1.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in2.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in3.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in4.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in5.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out1.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out2.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out3.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out4.Value = MIN_SIGNAL_LEVEL_DB;
                 label_amp_temperature_out1_2.Content = "OK";
                 label_amp_temperature_out3_4.Content = "OK";
                 label_amp_status_out1.Content = "OK";
@@ -33,60 +33,60 @@ namespace DalviVia {
                 label_amp_status_out3.Content = "OK";
                 label_amp_status_out4.Content = "OK";
                 if (Output1CompressorWindow != null && Output1CompressorWindow.IsLoaded) {
-                    Output1CompressorWindow.progressBar_leveli.Value = -70;
-                    Output1CompressorWindow.progressBar_levelo.Value = -70;
+                    Output1CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                    Output1CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                     Output1CompressorWindow.progressBar_levelgr.Value = 0;
                 }
                 if (Output2CompressorWindow != null && Output2CompressorWindow.IsLoaded) {
-                    Output2CompressorWindow.progressBar_leveli.Value = -70;
-                    Output2CompressorWindow.progressBar_levelo.Value = -70;
+                    Output2CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                    Output2CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                     Output2CompressorWindow.progressBar_levelgr.Value = 0;
                 }
                 if (Output3CompressorWindow != null && Output3CompressorWindow.IsLoaded) {
-                    Output3CompressorWindow.progressBar_leveli.Value = -70;
-                    Output3CompressorWindow.progressBar_levelo.Value = -70;
+                    Output3CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                    Output3CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                     Output3CompressorWindow.progressBar_levelgr.Value = 0;
                 }
                 if (Output4CompressorWindow != null && Output4CompressorWindow.IsLoaded) {
-                    Output4CompressorWindow.progressBar_leveli.Value = -70;
-                    Output4CompressorWindow.progressBar_levelo.Value = -70;
+                    Output4CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                    Output4CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                     Output4CompressorWindow.progressBar_levelgr.Value = 0;
                 }
             }
             else {
                 if (GetStatusRepo()) {
                     if (StatusRepo.device_mode_status.standby) {
-                        progressBar_leveli_in1.Value = -70;
-                        progressBar_leveli_in2.Value = -70;
-                        progressBar_leveli_in3.Value = -70;
-                        progressBar_leveli_in4.Value = -70;
-                        progressBar_levelo_in1.Value = -70;
-                        progressBar_levelo_in2.Value = -70;
-                        progressBar_levelo_in3.Value = -70;
-                        progressBar_levelo_in4.Value = -70;
-                        progressBar_levelo_in5.Value = -70;
-                        progressBar_levelo_out1.Value = -70;
-                        progressBar_levelo_out2.Value = -70;
-                        progressBar_levelo_out3.Value = -70;
-                        progressBar_levelo_out4.Value = -70;
+                        progressBar_leveli_in1.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_leveli_in2.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_leveli_in3.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_leveli_in4.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_in1.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_in2.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_in3.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_in4.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_in5.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_out1.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_out2.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_out3.Value = MIN_SIGNAL_LEVEL_DB;
+                        progressBar_levelo_out4.Value = MIN_SIGNAL_LEVEL_DB;
                         if (Output1CompressorWindow != null && Output1CompressorWindow.IsLoaded) {
-                            Output1CompressorWindow.progressBar_leveli.Value = -70;
-                            Output1CompressorWindow.progressBar_levelo.Value = -70;
+                            Output1CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                            Output1CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                             Output1CompressorWindow.progressBar_levelgr.Value = 0;
                         }
                         if (Output2CompressorWindow != null && Output2CompressorWindow.IsLoaded) {
-                            Output2CompressorWindow.progressBar_leveli.Value = -70;
-                            Output2CompressorWindow.progressBar_levelo.Value = -70;
+                            Output2CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                            Output2CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                             Output2CompressorWindow.progressBar_levelgr.Value = 0;
                         }
                         if (Output3CompressorWindow != null && Output3CompressorWindow.IsLoaded) {
-                            Output3CompressorWindow.progressBar_leveli.Value = -70;
-                            Output3CompressorWindow.progressBar_levelo.Value = -70;
+                            Output3CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                            Output3CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                             Output3CompressorWindow.progressBar_levelgr.Value = 0;
                         }
                         if (Output4CompressorWindow != null && Output4CompressorWindow.IsLoaded) {
-                            Output4CompressorWindow.progressBar_leveli.Value = -70;
-                            Output4CompressorWindow.progressBar_levelo.Value = -70;
+                            Output4CompressorWindow.progressBar_leveli.Value = MIN_SIGNAL_LEVEL_DB;
+                            Output4CompressorWindow.progressBar_levelo.Value = MIN_SIGNAL_LEVEL_DB;
                             Output4CompressorWindow.progressBar_levelgr.Value = 0;
                         }
                     }
@@ -283,33 +283,33 @@ namespace DalviVia {
                         }
                     }
 
-                    SolidColorBrush green = (SolidColorBrush)new BrushConverter().ConvertFrom("#00FFFFFF");
+                    SolidColorBrush transparent = (SolidColorBrush)new BrushConverter().ConvertFrom("#00FFFFFF");
                     SolidColorBrush red = (SolidColorBrush)new BrushConverter().ConvertFrom("#99FF0000");
                     SolidColorBrush orange = (SolidColorBrush)new BrushConverter().ConvertFrom("#99FF8000");
                     SolidColorBrush yellow = (SolidColorBrush)new BrushConverter().ConvertFrom("#99FFFF00");
                     SolidColorBrush blue = (SolidColorBrush)new BrushConverter().ConvertFrom("#990080FF");
 
                     label_amp_temperature_out1_2.Content = StatusRepo.output_outX_amp_status[0].overtemp ? "Overtemp" : StatusRepo.output_outX_amp_status[0].temphot ? "Hot" : StatusRepo.output_outX_amp_status[0].tempwarm ? "Warm" : "OK";
-                    label_amp_temperature_out1_2.Background = StatusRepo.output_outX_amp_status[0].overtemp ? red : StatusRepo.output_outX_amp_status[0].temphot ? orange : StatusRepo.output_outX_amp_status[0].tempwarm ? yellow : green;
+                    label_amp_temperature_out1_2.Background = StatusRepo.output_outX_amp_status[0].overtemp ? red : StatusRepo.output_outX_amp_status[0].temphot ? orange : StatusRepo.output_outX_amp_status[0].tempwarm ? yellow : transparent;
 
                     label_amp_temperature_out3_4.Content = StatusRepo.output_outX_amp_status[2].overtemp ? "Overtemp" : StatusRepo.output_outX_amp_status[2].temphot ? "Hot" : StatusRepo.output_outX_amp_status[2].tempwarm ? "Warm" : "OK";
-                    label_amp_temperature_out3_4.Background = StatusRepo.output_outX_amp_status[2].overtemp ? red : StatusRepo.output_outX_amp_status[2].temphot ? orange : StatusRepo.output_outX_amp_status[2].tempwarm ? yellow : green;
+                    label_amp_temperature_out3_4.Background = StatusRepo.output_outX_amp_status[2].overtemp ? red : StatusRepo.output_outX_amp_status[2].temphot ? orange : StatusRepo.output_outX_amp_status[2].tempwarm ? yellow : transparent;
 
                     label_amp_status_out1.Content = StatusRepo.output_outX_amp_status[0].standby ? "Standby" : StatusRepo.output_outX_amp_status[0].overtemp ? "Overtemp" : StatusRepo.output_outX_amp_status[0].overload ? "Overload" : StatusRepo.output_outX_amp_status[0].reset ? "Resetting" : StatusRepo.output_outX_amp_status[0].fault ? "Amp Fault" : StatusRepo.output_outX_amp_status[0].mute ? "Muted" : "OK";
                     label_amp_status_out1.Foreground = StatusRepo.output_outX_amp_status[0].mute ? Brushes.Red : Brushes.Black;
-                    label_amp_status_out1.Background = StatusRepo.output_outX_amp_status[0].standby ? blue : StatusRepo.output_outX_amp_status[0].overtemp ? red : StatusRepo.output_outX_amp_status[0].overload ? red : StatusRepo.output_outX_amp_status[0].reset ? green : StatusRepo.output_outX_amp_status[0].fault ? red : StatusRepo.output_outX_amp_status[0].mute ? green : green;
+                    label_amp_status_out1.Background = StatusRepo.output_outX_amp_status[0].standby ? blue : StatusRepo.output_outX_amp_status[0].overtemp ? red : StatusRepo.output_outX_amp_status[0].overload ? red : StatusRepo.output_outX_amp_status[0].reset ? transparent : StatusRepo.output_outX_amp_status[0].fault ? red : StatusRepo.output_outX_amp_status[0].mute ? transparent : transparent;
 
                     label_amp_status_out2.Content = StatusRepo.output_outX_amp_status[1].standby ? "Standby" : StatusRepo.output_outX_amp_status[1].overtemp ? "Overtemp" : StatusRepo.output_outX_amp_status[1].overload ? "Overload" : StatusRepo.output_outX_amp_status[1].reset ? "Resetting" : StatusRepo.output_outX_amp_status[1].fault ? "Amp Fault" : StatusRepo.output_outX_amp_status[1].mute ? "Muted" : "OK";
                     label_amp_status_out2.Foreground = StatusRepo.output_outX_amp_status[1].mute ? Brushes.Red : Brushes.Black;
-                    label_amp_status_out2.Background = StatusRepo.output_outX_amp_status[1].standby ? blue : StatusRepo.output_outX_amp_status[1].overtemp ? red : StatusRepo.output_outX_amp_status[1].overload ? red : StatusRepo.output_outX_amp_status[1].reset ? green : StatusRepo.output_outX_amp_status[1].fault ? red : StatusRepo.output_outX_amp_status[1].mute ? green : green;
+                    label_amp_status_out2.Background = StatusRepo.output_outX_amp_status[1].standby ? blue : StatusRepo.output_outX_amp_status[1].overtemp ? red : StatusRepo.output_outX_amp_status[1].overload ? red : StatusRepo.output_outX_amp_status[1].reset ? transparent : StatusRepo.output_outX_amp_status[1].fault ? red : StatusRepo.output_outX_amp_status[1].mute ? transparent : transparent;
 
                     label_amp_status_out3.Content = StatusRepo.output_outX_amp_status[2].standby ? "Standby" : StatusRepo.output_outX_amp_status[2].overtemp ? "Overtemp" : StatusRepo.output_outX_amp_status[2].overload ? "Overload" : StatusRepo.output_outX_amp_status[2].reset ? "Resetting" : StatusRepo.output_outX_amp_status[2].fault ? "Amp Fault" : StatusRepo.output_outX_amp_status[2].mute ? "Muted" : "OK";
                     label_amp_status_out3.Foreground = StatusRepo.output_outX_amp_status[2].mute ? Brushes.Red : Brushes.Black;
-                    label_amp_status_out3.Background = StatusRepo.output_outX_amp_status[2].standby ? blue : StatusRepo.output_outX_amp_status[2].overtemp ? red : StatusRepo.output_outX_amp_status[2].overload ? red : StatusRepo.output_outX_amp_status[2].reset ? green : StatusRepo.output_outX_amp_status[2].fault ? red : StatusRepo.output_outX_amp_status[2].mute ? green : green;
+                    label_amp_status_out3.Background = StatusRepo.output_outX_amp_status[2].standby ? blue : StatusRepo.output_outX_amp_status[2].overtemp ? red : StatusRepo.output_outX_amp_status[2].overload ? red : StatusRepo.output_outX_amp_status[2].reset ? transparent : StatusRepo.output_outX_amp_status[2].fault ? red : StatusRepo.output_outX_amp_status[2].mute ? transparent : transparent;
 
                     label_amp_status_out4.Content = StatusRepo.output_outX_amp_status[3].standby ? "Standby" : StatusRepo.output_outX_amp_status[3].overtemp ? "Overtemp" : StatusRepo.output_outX_amp_status[3].overload ? "Overload" : StatusRepo.output_outX_amp_status[3].reset ? "Resetting" : StatusRepo.output_outX_amp_status[3].fault ? "Amp Fault" : StatusRepo.output_outX_amp_status[3].mute ? "Muted" : "OK";
                     label_amp_status_out4.Foreground = StatusRepo.output_outX_amp_status[3].mute ? Brushes.Red : Brushes.Black;
-                    label_amp_status_out4.Background = StatusRepo.output_outX_amp_status[3].standby ? blue : StatusRepo.output_outX_amp_status[3].overtemp ? red : StatusRepo.output_outX_amp_status[3].overload ? red : StatusRepo.output_outX_amp_status[3].reset ? green : StatusRepo.output_outX_amp_status[3].fault ? red : StatusRepo.output_outX_amp_status[3].mute ? green : green;
+                    label_amp_status_out4.Background = StatusRepo.output_outX_amp_status[3].standby ? blue : StatusRepo.output_outX_amp_status[3].overtemp ? red : StatusRepo.output_outX_amp_status[3].overload ? red : StatusRepo.output_outX_amp_status[3].reset ? transparent : StatusRepo.output_outX_amp_status[3].fault ? red : StatusRepo.output_outX_amp_status[3].mute ? transparent : transparent;
 
                     statusUpdateFailureCounter = 0;
                 }

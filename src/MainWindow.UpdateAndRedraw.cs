@@ -712,7 +712,7 @@ namespace DalviVia
                         PresetActionDataList[i].Name = ActiveRepo.device_preset.name[PresetNum].ToString();
                         PresetActionDataList[i].IsSelectable = true;
                     }
-                    else if (i >= NUM_PRESET_30) // mark all user presets greater than 30 as unselectable
+                    else if (i >= PRESET_ACTION_RENAME_ROW) // mark the RENAME entries as unselectable
                     {
                         PresetActionDataList[i].IsSelectable = false;
                     }

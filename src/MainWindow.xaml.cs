@@ -38,7 +38,7 @@ namespace DalviVia
         private const int MAX_VOLUME_LEVEL_DB = 12;
         private const int MIN_VOLUME_LEVEL_DB = -96;
         private const int MIN_NUM_OUT = 1;                                  // First output number
-        private const int NUM_PRESET_30 = 30;                               // Preset action list row where the RENAME entries start
+        private const int PRESET_ACTION_RENAME_ROW = 30;                    // Preset action list row where the RENAME entries start
         private const int INPUT_IN1 = 0;                                    // Zero-based input indices
         private const int INPUT_IN2 = 1;
         private const int INPUT_IN3 = 2;
@@ -46,11 +46,11 @@ namespace DalviVia
         private const int INPUT_IN5 = 4;
 
         // Firmware Update Parameters
-        public bool bootloaderRecoveryActiveFlag = new bool();
+        public bool bootloaderRecoveryActiveFlag = false;
         public bool bootloaderL100RCSelectedFlag = false;
         // Firmware Update Parameters
 
-        private bool PerformVersionCheckFlag = new bool();                  // First connection to device has settings reset to force a version compatibility check
+        private bool PerformVersionCheckFlag = false;                       // First connection to device has settings reset to force a version compatibility check
         private UserDataContext UserDataContext;
         private Updater statusUpdater;
 
@@ -317,7 +317,7 @@ namespace DalviVia
         /// One repository per preset slot, ten in all, matching MAX_NUM_PRESET and the ten entries
         /// in each section of the preset action list.
         /// </summary>
-        public PresetRepository[] PresetRepo = Enumerable.Range(0, 10).Select(i => new PresetRepository()).ToArray();
+        public PresetRepository[] PresetRepo = Enumerable.Range(0, MAX_NUM_PRESET).Select(i => new PresetRepository()).ToArray();
         public StatusRepository StatusRepo = new StatusRepository();
 
         private bool comboBox_Preset_handleFlag = true;

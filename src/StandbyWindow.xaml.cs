@@ -107,9 +107,7 @@ namespace DalviVia
         {
             // The decimal value is truncated to a whole dB before saving; a cleared field saves nothing.
             if (upDown_dB.Value == null) return;
-            int newVal = (int)upDown_dB.Value;
-            
-            ((MainWindow)App.Current.MainWindow).RepoSave_device_mode_autolevel(newVal);
+            ((MainWindow)App.Current.MainWindow).RepoSave_device_mode_autolevel((int)upDown_dB.Value);
         }
     }
 }
