@@ -15,7 +15,7 @@ namespace DalviVia
         {
             int num;
 
-            if (int.TryParse(value, out num) && num <= 4)
+            if (int.TryParse(value, out num) && num <= MAX_NUM_OUTPUT)
             {
                 ActiveRepo.device_config.numoutput = num;
                 return true;
@@ -37,7 +37,7 @@ namespace DalviVia
         {
             int num;
 
-            if (int.TryParse(value, out num) && num <= 2)
+            if (int.TryParse(value, out num) && num <= MAX_NUM_FILTEROUT)
             {
                 ActiveRepo.device_config.numfilterout = num;
                 return true;
@@ -52,8 +52,8 @@ namespace DalviVia
         }
 
         /// <summary>
-        /// The preset count is bounded by MAX_NUM_PRESET rather than a literal, so it stays in step
-        /// with the size of the preset name array filled by RepoSet_device_preset_name.
+        /// The preset count is bounded by MAX_NUM_PRESET, so it stays in step with the size of the
+        /// preset name array filled by RepoSet_device_preset_name.
         /// </summary>
         private bool RepoSet_device_config_numpreset(int sectionX, int groupX, int groupY, int paramX, string value)
         {
@@ -81,7 +81,7 @@ namespace DalviVia
         {
             int num;
 
-            if (int.TryParse(value, out num) && num <= 4)
+            if (int.TryParse(value, out num) && num <= MAX_NUM_PCBREV)
             {
                 ActiveRepo.device_config.numpcbrev = num;
                 return true;
@@ -124,7 +124,7 @@ namespace DalviVia
 
         private bool RepoSet_device_mode_standby(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.device_mode.standby = (value == "true") ? true : false;
+            ActiveRepo.device_mode.standby = value == "true";
             return true;
         }
 
@@ -169,7 +169,7 @@ namespace DalviVia
 
         private bool RepoSet_device_mode_autostandby(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.device_mode.autostandby = (value == "true") ? true : false;
+            ActiveRepo.device_mode.autostandby = value == "true";
             return true;
         }
 
@@ -278,9 +278,9 @@ namespace DalviVia
                     result = MIN_SIGNAL_LEVEL_DB;
                 }
 
-                if (result > 12)
+                if (result > MAX_SIGNAL_LEVEL_DB)
                 {
-                    result = 12;
+                    result = MAX_SIGNAL_LEVEL_DB;
                 }
 
                 ActiveRepo.device_mode.autolevel = result;
@@ -304,9 +304,9 @@ namespace DalviVia
                 level_dB = MIN_SIGNAL_LEVEL_DB;
             }
 
-            if (level_dB > 12)
+            if (level_dB > MAX_SIGNAL_LEVEL_DB)
             {
-                level_dB = 12;
+                level_dB = MAX_SIGNAL_LEVEL_DB;
             }
 
             bool okayFlag = true;
@@ -337,7 +337,7 @@ namespace DalviVia
 
         private bool RepoSet_device_mode_status_standby(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            StatusRepo.device_mode_status.standby = (value == "true") ? true : false;
+            StatusRepo.device_mode_status.standby = value == "true";
             return true;
         }
 
@@ -485,7 +485,7 @@ namespace DalviVia
 
         private bool RepoSet_device_security_enable(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.device_security.enable = (value == "true") ? true : false;
+            ActiveRepo.device_security.enable = value == "true";
             return true;
         }
 
@@ -676,7 +676,7 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 5)
+                    if (result.Count == MAX_NUM_INPUT)
                     {
                         foreach (var s in result)
                         {
@@ -884,7 +884,7 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 5)
+                    if (result.Count == MAX_NUM_INPUT)
                     {
                         foreach (var s in result)
                         {
@@ -892,14 +892,14 @@ namespace DalviVia
 
                             if (float.TryParse(s, out num))
                             {
-                                if (num < -96f)
+                                if (num < MIN_VOLUME_LEVEL_DB)
                                 {
-                                    num = -96f;
+                                    num = MIN_VOLUME_LEVEL_DB;
                                 }
 
-                                if (num > 12f)
+                                if (num > MAX_VOLUME_LEVEL_DB)
                                 {
-                                    num = 12f;
+                                    num = MAX_VOLUME_LEVEL_DB;
                                 }
 
                                 ActiveRepo.input_in[count].vol = num;
@@ -927,14 +927,14 @@ namespace DalviVia
 
             if (float.TryParse(value, out num))
             {
-                if (num < -96f)
+                if (num < MIN_VOLUME_LEVEL_DB)
                 {
-                    num = -96f;
+                    num = MIN_VOLUME_LEVEL_DB;
                 }
 
-                if (num > 12f)
+                if (num > MAX_VOLUME_LEVEL_DB)
                 {
-                    num = 12f;
+                    num = MAX_VOLUME_LEVEL_DB;
                 }
 
                 ActiveRepo.input_in[groupX].vol = num;
@@ -950,14 +950,14 @@ namespace DalviVia
 
             if (float.TryParse(value, out num))
             {
-                if (num < -96f)
+                if (num < MIN_VOLUME_LEVEL_DB)
                 {
-                    num = -96f;
+                    num = MIN_VOLUME_LEVEL_DB;
                 }
 
-                if (num > 12f)
+                if (num > MAX_VOLUME_LEVEL_DB)
                 {
-                    num = 12f;
+                    num = MAX_VOLUME_LEVEL_DB;
                 }
 
                 PresetRepo[sectionX].input_in[groupX].vol = num;
@@ -978,14 +978,14 @@ namespace DalviVia
         /// </summary>
         public bool RepoSave_active_inX_vol(int inputIndex, float vol)
         {
-            if (vol < -96f)
+            if (vol < MIN_VOLUME_LEVEL_DB)
             {
-                vol = -96f;
+                vol = MIN_VOLUME_LEVEL_DB;
             }
 
-            if (vol > 12f)
+            if (vol > MAX_VOLUME_LEVEL_DB)
             {
-                vol = 12f;
+                vol = MAX_VOLUME_LEVEL_DB;
             }
 
             bool okayFlag = true;
@@ -1023,7 +1023,7 @@ namespace DalviVia
                     int count = 0;
                     var mc = System.Text.RegularExpressions.Regex.Matches(value, @"[+-]?\d+(\.\d+)?");
 
-                    if (mc.Count == 5)
+                    if (mc.Count == MAX_NUM_INPUT)
                     {
                         foreach (System.Text.RegularExpressions.Match m in mc)
                         {
@@ -1038,9 +1038,9 @@ namespace DalviVia
                                     num = MIN_SIGNAL_LEVEL_DB;
                                 }
 
-                                if (num > 12)
+                                if (num > MAX_SIGNAL_LEVEL_DB)
                                 {
-                                    num = 12;
+                                    num = MAX_SIGNAL_LEVEL_DB;
                                 }
 
                                 StatusRepo.input_inX_status[count].leveli = num;
@@ -1070,7 +1070,7 @@ namespace DalviVia
                     int count = 0;
                     var mc = System.Text.RegularExpressions.Regex.Matches(value, @"[+-]?\d+(\.\d+)?");
 
-                    if (mc.Count == 5)
+                    if (mc.Count == MAX_NUM_INPUT)
                     {
                         foreach (System.Text.RegularExpressions.Match m in mc)
                         {
@@ -1083,9 +1083,9 @@ namespace DalviVia
                                     num = MIN_SIGNAL_LEVEL_DB;
                                 }
 
-                                if (num > 12)
+                                if (num > MAX_SIGNAL_LEVEL_DB)
                                 {
-                                    num = 12;
+                                    num = MAX_SIGNAL_LEVEL_DB;
                                 }
 
                                 StatusRepo.input_inX_status[count].levelo = num;
@@ -1114,11 +1114,11 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 5)
+                    if (result.Count == MAX_NUM_INPUT)
                     {
                         foreach (var s in result)
                         {
-                            ActiveRepo.mixer_mix[groupX, count].source = (s == "true") ? true : false;
+                            ActiveRepo.mixer_mix[groupX, count].source = s == "true";
                             count++;
                         }
 
@@ -1137,13 +1137,13 @@ namespace DalviVia
         /// </summary>
         private bool RepoSet_active_mixoutXinY_source(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.mixer_mix[groupX, groupY].source = (value == "true") ? true : false;
+            ActiveRepo.mixer_mix[groupX, groupY].source = value == "true";
             return true;
         }
 
         private bool RepoSet_presetX_mixoutXinY_source(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            PresetRepo[sectionX].mixer_mix[groupX, groupY].source = (value == "true") ? true : false;
+            PresetRepo[sectionX].mixer_mix[groupX, groupY].source = value == "true";
             return true;
         }
 
@@ -1200,7 +1200,7 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 4)
+                    if (result.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var s in result)
                         {
@@ -1283,7 +1283,7 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 4)
+                    if (result.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var s in result)
                         {
@@ -1390,11 +1390,11 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 4)
+                    if (result.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var s in result)
                         {
-                            ActiveRepo.output_out[count].invert = (s == "true") ? true : false;
+                            ActiveRepo.output_out[count].invert = s == "true";
                             count++;
                         }
 
@@ -1409,13 +1409,13 @@ namespace DalviVia
 
         private bool RepoSet_active_outX_invert(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.output_out[groupX].invert = (value == "true") ? true : false;
+            ActiveRepo.output_out[groupX].invert = value == "true";
             return true;
         }
 
         private bool RepoSet_presetX_outX_invert(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            PresetRepo[sectionX].output_out[groupX].invert = (value == "true") ? true : false;
+            PresetRepo[sectionX].output_out[groupX].invert = value == "true";
             return true;
         }
 
@@ -1465,11 +1465,11 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 4)
+                    if (result.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var s in result)
                         {
-                            ActiveRepo.output_out[count].mute = (s == "true") ? true : false;
+                            ActiveRepo.output_out[count].mute = s == "true";
                             count++;
                         }
 
@@ -1484,13 +1484,13 @@ namespace DalviVia
 
         private bool RepoSet_active_outX_mute(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.output_out[groupX].mute = (value == "true") ? true : false;
+            ActiveRepo.output_out[groupX].mute = value == "true";
             return true;
         }
 
         private bool RepoSet_presetX_outX_mute(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            PresetRepo[sectionX].output_out[groupX].mute = (value == "true") ? true : false;
+            PresetRepo[sectionX].output_out[groupX].mute = value == "true";
             return true;
         }
 
@@ -1537,11 +1537,11 @@ namespace DalviVia
 
                     List<string> result = value.Split(',').ToList();
 
-                    if (result.Count == 4)
+                    if (result.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var s in result)
                         {
-                            ActiveRepo.output_out[count].extmute = (s == "true") ? true : false;
+                            ActiveRepo.output_out[count].extmute = s == "true";
                             count++;
                         }
 
@@ -1556,7 +1556,7 @@ namespace DalviVia
 
         private bool RepoSet_active_outX_extmute(int sectionX, int groupX, int groupY, int paramX, string value)
         {
-            ActiveRepo.output_out[groupX].extmute = (value == "true") ? true : false;
+            ActiveRepo.output_out[groupX].extmute = value == "true";
             return true;
         }
     }

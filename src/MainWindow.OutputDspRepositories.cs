@@ -27,7 +27,7 @@ namespace DalviVia
 
             // Only the exact lowercase text "true" sets the mute. "True", "1" or an empty or null
             // value all store false, and the method always reports success.
-            PresetRepo[sectionX].output_out[groupX].extmute = (value == "true" ? true : false);
+            PresetRepo[sectionX].output_out[groupX].extmute = (value == "true");
             return true;
         }
 
@@ -102,7 +102,7 @@ namespace DalviVia
                     var ValueElements = value.Split(new char[] { ',' }).ToList();
                     // Any count other than exactly four is rejected as a whole, so no output is
                     // changed from a short or long list.
-                    if (ValueElements.Count == 4)
+                    if (ValueElements.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var field in ValueElements)
                         {
@@ -111,13 +111,13 @@ namespace DalviVia
                             {
                                 // Volume is kept between -96 and 12. For example, -120 is stored
                                 // as -96 and 15 is stored as 12.
-                                if (RequestedRestoreValue < -96f)
+                                if (RequestedRestoreValue < MIN_VOLUME_LEVEL_DB)
                                 {
-                                    RequestedRestoreValue = -96f;
+                                    RequestedRestoreValue = MIN_VOLUME_LEVEL_DB;
                                 }
-                                if (RequestedRestoreValue > 12f)
+                                if (RequestedRestoreValue > MAX_VOLUME_LEVEL_DB)
                                 {
-                                    RequestedRestoreValue = 12f;
+                                    RequestedRestoreValue = MAX_VOLUME_LEVEL_DB;
                                 }
 
                                 ActiveRepo.output_out[OutputIndex].vol = RequestedRestoreValue;
@@ -151,13 +151,13 @@ namespace DalviVia
             {
                 // The same -96 to 12 limits as the other volume paths, so device, preset and user
                 // values share one range.
-                if (RequestedRestoreValue < -96f)
+                if (RequestedRestoreValue < MIN_VOLUME_LEVEL_DB)
                 {
-                    RequestedRestoreValue = -96f;
+                    RequestedRestoreValue = MIN_VOLUME_LEVEL_DB;
                 }
-                if (RequestedRestoreValue > 12f)
+                if (RequestedRestoreValue > MAX_VOLUME_LEVEL_DB)
                 {
-                    RequestedRestoreValue = 12f;
+                    RequestedRestoreValue = MAX_VOLUME_LEVEL_DB;
                 }
 
                 // groupX is a zero-based output index here, not the 1-based number used in group
@@ -180,13 +180,13 @@ namespace DalviVia
             var flagSuccess = float.TryParse(value, out RequestedRestoreValue);
             if (flagSuccess == true)
             {
-                if (RequestedRestoreValue < -96f)
+                if (RequestedRestoreValue < MIN_VOLUME_LEVEL_DB)
                 {
-                    RequestedRestoreValue = -96f;
+                    RequestedRestoreValue = MIN_VOLUME_LEVEL_DB;
                 }
-                if (RequestedRestoreValue > 12f)
+                if (RequestedRestoreValue > MAX_VOLUME_LEVEL_DB)
                 {
-                    RequestedRestoreValue = 12f;
+                    RequestedRestoreValue = MAX_VOLUME_LEVEL_DB;
                 }
 
                 // Only the preset copy is changed. Neither the active repo nor the device is
@@ -214,14 +214,14 @@ namespace DalviVia
         {
             // Clamps before sending, so the device and the cache both get the limited value. For
             // example, 20 is sent and stored as 12.
-            if (vol < -96f)
+            if (vol < MIN_VOLUME_LEVEL_DB)
             {
-                vol = -96f;
+                vol = MIN_VOLUME_LEVEL_DB;
             }
 
-            if (vol > 12f)
+            if (vol > MAX_VOLUME_LEVEL_DB)
             {
-                vol = 12f;
+                vol = MAX_VOLUME_LEVEL_DB;
             }
 
             var flagSuccess = true;
@@ -267,7 +267,7 @@ namespace DalviVia
 
                     // Exactly four numbers must be found, one per output. Any other count returns
                     // false.
-                    if (matches.Count == 4)
+                    if (matches.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (Match thefield in matches)
                         {
@@ -280,9 +280,9 @@ namespace DalviVia
                                 {
                                     RequestedRestoreValue = MIN_SIGNAL_LEVEL_DB;
                                 }
-                                if (RequestedRestoreValue > 12)
+                                if (RequestedRestoreValue > MAX_SIGNAL_LEVEL_DB)
                                 {
-                                    RequestedRestoreValue = 12;
+                                    RequestedRestoreValue = MAX_SIGNAL_LEVEL_DB;
                                 }
                                 // These readings go into StatusRepo, not ActiveRepo, so they are
                                 // never sent back to the device.
@@ -376,13 +376,13 @@ namespace DalviVia
                     var OutputIndex = 0;
                     // One enable flag per output, in output order, for the filter given by paramX.
                     var ValueElements = value.Split(new char[] { ',' }).ToList();
-                    if (ValueElements.Count == 4)
+                    if (ValueElements.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var field in ValueElements)
                         {
                             // Any entry other than exactly "true" disables that filter, including
                             // "True" or an entry with spaces.
-                            ActiveRepo.output_out[OutputIndex].filter[paramX].enable = (field == "true" ? true : false);
+                            ActiveRepo.output_out[OutputIndex].filter[paramX].enable = (field == "true");
                             OutputIndex++;
                         }
                         return (true);
@@ -400,7 +400,7 @@ namespace DalviVia
         {
             // Anything other than exactly "true" stores false, and the method always reports
             // success.
-            ActiveRepo.output_out[groupX].filter[paramX].enable = (value == "true" ? true : false);
+            ActiveRepo.output_out[groupX].filter[paramX].enable = (value == "true");
             return (true);
 
         } // RepoSet_active_outX_filterX_enable
@@ -409,7 +409,7 @@ namespace DalviVia
         private bool RepoSet_presetX_outX_filterX_enable(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             // Writes only the preset slot. The same exact "true" match applies.
-            PresetRepo[sectionX].output_out[groupX].filter[paramX].enable = (value == "true" ? true : false);
+            PresetRepo[sectionX].output_out[groupX].filter[paramX].enable = (value == "true");
             return (true);
 
         } // RepoSet_presetX_outX_filterX_enable
@@ -471,7 +471,7 @@ namespace DalviVia
                     // "100,1000,5000,12000".
                     var ValueElements = value.Split(new char[] { ',' }).ToList();
                     // Only a list of exactly four entries is used.
-                    if (ValueElements.Count == 4)
+                    if (ValueElements.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var field in ValueElements)
                         {
@@ -865,13 +865,13 @@ namespace DalviVia
                     var OutputIndex = 0;
                     // One compressor enable flag per output, in output order.
                     var ValueElements = value.Split(new char[] { ',' }).ToList();
-                    if (ValueElements.Count == 4)
+                    if (ValueElements.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (var field in ValueElements)
                         {
                             // Any entry other than exactly "true" turns that output's compressor
                             // off.
-                            ActiveRepo.output_out[OutputIndex].compressor.enable = (field == "true" ? true : false);
+                            ActiveRepo.output_out[OutputIndex].compressor.enable = (field == "true");
                             OutputIndex++;
                         }
                         return (true);
@@ -888,7 +888,7 @@ namespace DalviVia
         private bool RepoSet_active_outX_compressor_enable(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             // Exact "true" match. This always reports success.
-            ActiveRepo.output_out[groupX].compressor.enable = (value == "true" ? true : false);
+            ActiveRepo.output_out[groupX].compressor.enable = (value == "true");
             return (true);
 
         } // RepoSet_active_outX_compressor_enable
@@ -897,7 +897,7 @@ namespace DalviVia
         private bool RepoSet_presetX_outX_compressor_enable(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             // Changes only the preset slot chosen by sectionX.
-            PresetRepo[sectionX].output_out[groupX].compressor.enable = (value == "true" ? true : false);
+            PresetRepo[sectionX].output_out[groupX].compressor.enable = (value == "true");
             return (true);
 
         } // RepoSet_presetX_outX_compressor_enable
@@ -1462,7 +1462,7 @@ namespace DalviVia
 
                     var matches = Regex.Matches(value, pattern);
 
-                    if (matches.Count == 4)
+                    if (matches.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (Match thefield in matches)
                         {
@@ -1475,9 +1475,9 @@ namespace DalviVia
                                 {
                                     RequestedRestoreValue = MIN_SIGNAL_LEVEL_DB;
                                 }
-                                if (RequestedRestoreValue > 12)
+                                if (RequestedRestoreValue > MAX_SIGNAL_LEVEL_DB)
                                 {
-                                    RequestedRestoreValue = 12;
+                                    RequestedRestoreValue = MAX_SIGNAL_LEVEL_DB;
                                 }
                                 // Writes the compressor status entries, which are separate from
                                 // the output level meters.
@@ -1510,7 +1510,7 @@ namespace DalviVia
 
                     var matches = Regex.Matches(value, pattern);
 
-                    if (matches.Count == 4)
+                    if (matches.Count == MAX_NUM_OUTPUT)
                     {
                         foreach (Match thefield in matches)
                         {
@@ -1521,9 +1521,9 @@ namespace DalviVia
                                 {
                                     RequestedRestoreValue = MIN_SIGNAL_LEVEL_DB;
                                 }
-                                if (RequestedRestoreValue > 12)
+                                if (RequestedRestoreValue > MAX_SIGNAL_LEVEL_DB)
                                 {
-                                    RequestedRestoreValue = 12;
+                                    RequestedRestoreValue = MAX_SIGNAL_LEVEL_DB;
                                 }
                                 // Only the levelo field of the compressor status is changed.
                                 StatusRepo.output_outX_compressor_status[OutputIndex].levelo = RequestedRestoreValue;
@@ -1553,14 +1553,14 @@ namespace DalviVia
                 {
                     // The fixed order is tempwarm, temphot, standby, overtemp, overload, fault,
                     // reset, mute. Each flag is true only for the exact text "true".
-                    StatusRepo.output_outX_amp_status[groupX].tempwarm = (ValueElements[0] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].temphot = (ValueElements[1] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].standby = (ValueElements[2] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].overtemp = (ValueElements[3] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].overload = (ValueElements[4] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].fault = (ValueElements[5] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].reset = (ValueElements[6] == "true" ? true : false);
-                    StatusRepo.output_outX_amp_status[groupX].mute = (ValueElements[7] == "true" ? true : false);
+                    StatusRepo.output_outX_amp_status[groupX].tempwarm = (ValueElements[0] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].temphot = (ValueElements[1] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].standby = (ValueElements[2] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].overtemp = (ValueElements[3] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].overload = (ValueElements[4] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].fault = (ValueElements[5] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].reset = (ValueElements[6] == "true");
+                    StatusRepo.output_outX_amp_status[groupX].mute = (ValueElements[7] == "true");
                     // All eight flags apply to the single output picked by groupX.
                     return (true);
                 }

@@ -57,7 +57,7 @@ namespace DalviVia
             cmdHandler.param = "vol"; //Static
 
             //Input parameters active or inactive dependant.
-            for (int _in = 1; _in <= 5; _in++)
+            for (int _in = 1; _in <= MAX_NUM_INPUT; _in++)
             {
                 // Input 5 volume is always written regardless of numinput; inputs 1..4 only while
                 // below numinput. With numinput 3, volumes go to in1, in2 and in5.
@@ -84,7 +84,7 @@ namespace DalviVia
             cmdHandler.param = "mode";
             // Booleans and enums are lowered because ProcessCommand_set treats a reply that does
             // not echo the value exactly as a failure.
-            cmdHandler.value = PresetRepo[presetIndex].input_in[4].mode.ToString().ToLower();
+            cmdHandler.value = PresetRepo[presetIndex].input_in[INPUT_IN5].mode.ToString().ToLower();
 
             if (ProcessCommand_set(cmdHandler) == false)
             {
@@ -99,7 +99,7 @@ namespace DalviVia
             cmdHandler.section = "preset" + (presetIndex + 1);
             cmdHandler.group = "in" + 5;
             cmdHandler.param = "freq";
-            cmdHandler.value = PresetRepo[presetIndex].input_in[4].freq.ToString();
+            cmdHandler.value = PresetRepo[presetIndex].input_in[INPUT_IN5].freq.ToString();
 
             if (ProcessCommand_set(cmdHandler) == false)
             {
@@ -119,7 +119,7 @@ namespace DalviVia
             // [_out - 1, _in - 1] maps "mixout2in3" to mixer_mix[1, 2].
             for (int _out = 1; _out <= ActiveRepo.device_config.numoutput; _out++)
             {
-                for (int _in = 1; _in <= 5; _in++)
+                for (int _in = 1; _in <= MAX_NUM_INPUT; _in++)
                 {
                     if (_in < maxActiveInputs || _in == 5)
                     {
@@ -1326,7 +1326,7 @@ namespace DalviVia
                     int i = 0;
                     List<string> pcbrev_split = value.Split(',').ToList<string>();
 
-                    if (pcbrev_split.Count == 4)
+                    if (pcbrev_split.Count == MAX_NUM_PCBREV)
                     {
                         foreach (string component in pcbrev_split)
                         {
@@ -1487,7 +1487,7 @@ namespace DalviVia
             if (Int32.TryParse(value, out int num))
             {
                 //Durable on 5 inputs at most.
-                if (num <= 5)
+                if (num <= MAX_NUM_INPUT)
                 {
                     ActiveRepo.device_config.numinput = num;
                     return true;

@@ -139,28 +139,28 @@ namespace DalviVia
             /// The sizes here (5 inputs, 4 outputs) must stay in step with PresetRepository and
             /// StatusRepository, because all three are indexed the same way.
             /// </summary>
-            public Input_In[] input_in = new Input_In[5];
+            public Input_In[] input_in = new Input_In[MAX_NUM_INPUT];
             /// <summary>
             /// The first index is the output (0..3) and the second is the input (0..4). Each cell
             /// is true when that input feeds that output.
             /// </summary>
-            public Mixer_Mix[,] mixer_mix = new Mixer_Mix[4, 5];
-            public Output_Out[] output_out = new Output_Out[4];
+            public Mixer_Mix[,] mixer_mix = new Mixer_Mix[MAX_NUM_OUTPUT, MAX_NUM_INPUT];
+            public Output_Out[] output_out = new Output_Out[MAX_NUM_OUTPUT];
 
             public ActiveRepository()
             {
                 // Struct fields start as null, so each array in device_version, device_preset and
                 // device_security must be allocated here before any element is written.
-                this.device_version.pcbrev = new string[4];
+                this.device_version.pcbrev = new string[MAX_NUM_PCBREV];
                 this.device_preset.name = new string[MAX_NUM_PRESET];
                 // Only one user slot is allocated.
-                this.device_security.user = new Device_Security_User[1];
+                this.device_security.user = new Device_Security_User[MAX_NUM_SECURITY_USER];
 
-                for (int y = 0; y < 4; ++y)
+                for (int y = 0; y < MAX_NUM_OUTPUT; ++y)
                 {
                     // Output_Out is a struct, so output_out[y].filter changes the array element in
                     // place. Each output carries two filter slots.
-                    this.output_out[y].filter = new Output_Out_Filter[2];
+                    this.output_out[y].filter = new Output_Out_Filter[MAX_NUM_FILTEROUT];
                 }
             }
         };
@@ -170,17 +170,17 @@ namespace DalviVia
         /// </summary>
         public class PresetRepository
         {
-            public Input_In[] input_in = new Input_In[5];
-            public Mixer_Mix[,] mixer_mix = new Mixer_Mix[4, 5];
-            public Output_Out[] output_out = new Output_Out[4];
+            public Input_In[] input_in = new Input_In[MAX_NUM_INPUT];
+            public Mixer_Mix[,] mixer_mix = new Mixer_Mix[MAX_NUM_OUTPUT, MAX_NUM_INPUT];
+            public Output_Out[] output_out = new Output_Out[MAX_NUM_OUTPUT];
 
             public PresetRepository()
             {
-                for (int y = 0; y < 4; ++y)
+                for (int y = 0; y < MAX_NUM_OUTPUT; ++y)
                 {
                     // Presets use the same layout as the active settings, so every output again
                     // gets two filter slots.
-                    this.output_out[y].filter = new Output_Out_Filter[2];
+                    this.output_out[y].filter = new Output_Out_Filter[MAX_NUM_FILTEROUT];
                 }
             }
         };
@@ -191,10 +191,10 @@ namespace DalviVia
         public class StatusRepository
         {
             public Device_Mode_Status device_mode_status;
-            public Input_In_Status[] input_inX_status = new Input_In_Status[5];
-            public Output_Out_Status[] output_outX_status = new Output_Out_Status[4];
-            public Output_Out_Compressor_Status[] output_outX_compressor_status = new Output_Out_Compressor_Status[4];
-            public Output_Out_Amp_Status[] output_outX_amp_status = new Output_Out_Amp_Status[4];
+            public Input_In_Status[] input_inX_status = new Input_In_Status[MAX_NUM_INPUT];
+            public Output_Out_Status[] output_outX_status = new Output_Out_Status[MAX_NUM_OUTPUT];
+            public Output_Out_Compressor_Status[] output_outX_compressor_status = new Output_Out_Compressor_Status[MAX_NUM_OUTPUT];
+            public Output_Out_Amp_Status[] output_outX_amp_status = new Output_Out_Amp_Status[MAX_NUM_OUTPUT];
         };
 
         public class PresetActionDataClass

@@ -108,7 +108,7 @@ namespace DalviVia
 
 
             // update all filter windows
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MAX_NUM_OUTPUT; i++)
             {
                 // Update FilterWindow
                 OutputFilterWindow FilterWindow = GetOutputFilterWindow(i);
@@ -211,13 +211,13 @@ namespace DalviVia
 
             // Unlike UpdateAllOpenWindows, a failed sub-window read does not stop the loop. The
             // remaining windows are still tried and the failure is counted.
-            for (int outputNum1Base = 0; outputNum1Base < 4; outputNum1Base++)
+            for (int outputNumZeroBase = 0; outputNumZeroBase < MAX_NUM_OUTPUT; outputNumZeroBase++)
             {
                 // Update FilterWindow
-                OutputFilterWindow FilterWindow = GetOutputFilterWindow(outputNum1Base);
+                OutputFilterWindow FilterWindow = GetOutputFilterWindow(outputNumZeroBase);
                 if (FilterWindow != null && FilterWindow.IsLoaded)
                 {
-                    if (GetActiveFilterRepo(outputNum1Base))
+                    if (GetActiveFilterRepo(outputNumZeroBase))
                     {
                         FilterWindow.UpdateFormValues();
                     }
@@ -229,10 +229,10 @@ namespace DalviVia
                 }
 
                 // Update compressor window
-                OutputCompressorWindow CompressorWindow = GetOutputCompressorWindow(outputNum1Base);
+                OutputCompressorWindow CompressorWindow = GetOutputCompressorWindow(outputNumZeroBase);
                 if (CompressorWindow != null && CompressorWindow.IsLoaded)
                 {
-                    if (GetActiveCompressorRepo(outputNum1Base))
+                    if (GetActiveCompressorRepo(outputNumZeroBase))
                     {
                         CompressorWindow.UpdateFormValues();
                     }
@@ -300,23 +300,23 @@ namespace DalviVia
                 button_UpdateFirmware.Visibility = Visibility.Hidden;
 
                 // Output monitor levels
-                progressBar_leveli_in1.Value = -70;
+                progressBar_leveli_in1.Value = MIN_SIGNAL_LEVEL_DB;
                 // -70 is used as the empty level for every meter while offline, so no stale
                 // reading stays shown after a disconnect.
-                progressBar_leveli_in2.Value = -70;
-                progressBar_leveli_in3.Value = -70;
-                progressBar_leveli_in4.Value = -70;
+                progressBar_leveli_in2.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_leveli_in3.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_leveli_in4.Value = MIN_SIGNAL_LEVEL_DB;
 
-                progressBar_levelo_in1.Value = -70;
-                progressBar_levelo_in2.Value = -70;
-                progressBar_levelo_in3.Value = -70;
-                progressBar_levelo_in4.Value = -70;
-                progressBar_levelo_in5.Value = -70;
+                progressBar_levelo_in1.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in2.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in3.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in4.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_in5.Value = MIN_SIGNAL_LEVEL_DB;
 
-                progressBar_levelo_out1.Value = -70;
-                progressBar_levelo_out2.Value = -70;
-                progressBar_levelo_out3.Value = -70;
-                progressBar_levelo_out4.Value = -70;
+                progressBar_levelo_out1.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out2.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out3.Value = MIN_SIGNAL_LEVEL_DB;
+                progressBar_levelo_out4.Value = MIN_SIGNAL_LEVEL_DB;
             }
 
             // Online formatting
@@ -739,16 +739,16 @@ namespace DalviVia
             // The loop runs over input indices up to 5. Input 5 is always included, while lower
             // inputs are included only when the index is below numinput. The zero-based value
             // selects which input radio button is set.
-            for (int outputNum = (MIN_NUM_OUT); outputNum <= 5; outputNum++)
+            for (int inputNum = MIN_NUM_OUT; inputNum <= MAX_NUM_INPUT; inputNum++)
             {
-                if (outputNum < ActiveRepo.device_config.numinput || outputNum == 5)
+                if (inputNum < ActiveRepo.device_config.numinput || inputNum == 5)
                 {
-                    int outputNumZeroBase = outputNum - 1;
+                    int inputNumZeroBase = inputNum - 1;
 
                     // Set the mixout source selection 
-                    if (RepoGet_active_mixoutXinY_source(INPUT_IN1, outputNumZeroBase))
+                    if (RepoGet_active_mixoutXinY_source(INPUT_IN1, inputNumZeroBase))
                     {
-                        switch (outputNumZeroBase)
+                        switch (inputNumZeroBase)
                         {
                             case INPUT_IN1:
                                 // Only the true state is set. Clearing the other choices relies on
@@ -773,9 +773,9 @@ namespace DalviVia
                     }
 
 
-                    if (RepoGet_active_mixoutXinY_source(INPUT_IN2, outputNumZeroBase))
+                    if (RepoGet_active_mixoutXinY_source(INPUT_IN2, inputNumZeroBase))
                     {
-                        switch (outputNumZeroBase)
+                        switch (inputNumZeroBase)
                         {
                             case INPUT_IN1:
                                 radioButton_mix_out2_in1.IsChecked = true;
@@ -798,9 +798,9 @@ namespace DalviVia
                     }
 
 
-                    if (RepoGet_active_mixoutXinY_source(INPUT_IN3, outputNumZeroBase))
+                    if (RepoGet_active_mixoutXinY_source(INPUT_IN3, inputNumZeroBase))
                     {
-                        switch (outputNumZeroBase)
+                        switch (inputNumZeroBase)
                         {
                             case INPUT_IN1:
                                 radioButton_mix_out3_in1.IsChecked = true;
@@ -823,9 +823,9 @@ namespace DalviVia
                     }
 
 
-                    if (RepoGet_active_mixoutXinY_source(INPUT_IN4, outputNumZeroBase))
+                    if (RepoGet_active_mixoutXinY_source(INPUT_IN4, inputNumZeroBase))
                     {
-                        switch (outputNumZeroBase)
+                        switch (inputNumZeroBase)
                         {
                             case INPUT_IN1:
                                 radioButton_mix_out4_in1.IsChecked = true;
@@ -862,17 +862,17 @@ namespace DalviVia
         {
             // Outputs are visited from MIN_NUM_OUT up to the device's output count, so radios for
             // outputs the device lacks are left untouched.
-            for (int OutputNum = (MIN_NUM_OUT); OutputNum <= (ActiveRepo.device_config.numoutput); OutputNum++)
+            for (int OutputNum = MIN_NUM_OUT; OutputNum <= ActiveRepo.device_config.numoutput; OutputNum++)
 			{
                 int OutputNumZeroBase = OutputNum-1;
                 int selected_type = RepoGet_active_outX_type(OutputNumZeroBase);
 
                 switch (OutputNum)
                 {
-                    case (MIN_NUM_OUT):
+                    case MIN_NUM_OUT:
                         // Every type value other than Low is shown as High, including values that
                         // are not in the enum.
-                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
+                        if (selected_type == (int)OutputTypeEnum.OutputTypeLoZ)
                         {
                             radioButton_out1_typeLo.IsChecked = true;
                         }
@@ -881,8 +881,8 @@ namespace DalviVia
                             radioButton_out1_typeHi.IsChecked = true;
                         }
                         break;
-                    case (MIN_NUM_OUT + 1):
-                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
+                    case MIN_NUM_OUT + 1:
+                        if (selected_type == (int)OutputTypeEnum.OutputTypeLoZ)
                         {
                             radioButton_out2_typeLo.IsChecked = true;
                         }
@@ -891,8 +891,8 @@ namespace DalviVia
                             radioButton_out2_typeHi.IsChecked = true;
                         }
                         break;
-                    case (MIN_NUM_OUT + 2):
-                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
+                    case MIN_NUM_OUT + 2:
+                        if (selected_type == (int)OutputTypeEnum.OutputTypeLoZ)
                         {
                             radioButton_out3_typeLo.IsChecked = true;
                         }
@@ -901,8 +901,8 @@ namespace DalviVia
                             radioButton_out3_typeHi.IsChecked = true;
                         }
                         break;
-                    case (MIN_NUM_OUT + 3):
-                        if (selected_type == (int)(OutputTypeEnum.OutputTypeLoZ))
+                    case MIN_NUM_OUT + 3:
+                        if (selected_type == (int)OutputTypeEnum.OutputTypeLoZ)
                         {
                             radioButton_out4_typeLo.IsChecked = true;
                         }
@@ -942,17 +942,17 @@ namespace DalviVia
 
             // The slider and the up-down control for each input are both set from the same repo
             // value, so they always match after a refresh.
-            slider_vol_in1.Value = (double)RepoGet_active_inX_vol(INPUT_IN1);
-            slider_vol_in2.Value = (double)RepoGet_active_inX_vol(INPUT_IN2);
-            slider_vol_in3.Value = (double)RepoGet_active_inX_vol(INPUT_IN3);
-            slider_vol_in4.Value = (double)RepoGet_active_inX_vol(INPUT_IN4);
-            slider_vol_in5.Value = (double)RepoGet_active_inX_vol(INPUT_IN5);
+            slider_vol_in1.Value = RepoGet_active_inX_vol(INPUT_IN1);
+            slider_vol_in2.Value = RepoGet_active_inX_vol(INPUT_IN2);
+            slider_vol_in3.Value = RepoGet_active_inX_vol(INPUT_IN3);
+            slider_vol_in4.Value = RepoGet_active_inX_vol(INPUT_IN4);
+            slider_vol_in5.Value = RepoGet_active_inX_vol(INPUT_IN5);
 
-            UpDown_vol_in1.Value = (double)RepoGet_active_inX_vol(INPUT_IN1);
-            UpDown_vol_in2.Value = (double)RepoGet_active_inX_vol(INPUT_IN2);
-            UpDown_vol_in3.Value = (double)RepoGet_active_inX_vol(INPUT_IN3);
-            UpDown_vol_in4.Value = (double)RepoGet_active_inX_vol(INPUT_IN4);
-            UpDown_vol_in5.Value = (double)RepoGet_active_inX_vol(INPUT_IN5);
+            UpDown_vol_in1.Value = RepoGet_active_inX_vol(INPUT_IN1);
+            UpDown_vol_in2.Value = RepoGet_active_inX_vol(INPUT_IN2);
+            UpDown_vol_in3.Value = RepoGet_active_inX_vol(INPUT_IN3);
+            UpDown_vol_in4.Value = RepoGet_active_inX_vol(INPUT_IN4);
+            UpDown_vol_in5.Value = RepoGet_active_inX_vol(INPUT_IN5);
 
             // in5 mode set
             if (RepoGet_active_inX_mode(INPUT_IN5) == 't')
