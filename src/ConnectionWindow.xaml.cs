@@ -47,7 +47,7 @@ namespace DalviVia
         /// <returns>true if SPT is found, false otherwise.</returns>
         public bool ConnectionWindow_Populate_comboBox_comport()
         {
-            bool spt_found = false;
+            bool devicePortFound = false;
             // SelectedItem is set to an int here, not an index, so SelectedIndex is what clears
             // the selection.
             comboBox_comport.SelectedItem = -1;
@@ -74,7 +74,7 @@ namespace DalviVia
                             if (property_DeviceID.IndexOf("VID_0483&PID_5740") > -1)
                             {
                                 comboBox_comport.Text = property_Caption;
-                                spt_found = true;
+                                devicePortFound = true;
                             }
                         }
                     }
@@ -95,7 +95,7 @@ namespace DalviVia
                 MessageBox.Show("Error encountered while searching for COM ports", "Error", MessageBoxButton.OK, MessageBoxImage.Hand);
             }
 
-            return spt_found;
+            return devicePortFound;
         }
 
         /// <summary>
